@@ -1,0 +1,49 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class csTileEvent_2_4_Easel : csEventObjectBase
+{
+	public override void Listener(string _tag = "", Dictionary<string, string> _info = null)
+	{
+		base.Listener(_tag, _info);
+		
+		if (_tag == "ACTION")
+        {
+            csBGMManager.PlayEffect("sound_2_20_yoyodaman234_wooden_panel");
+
+            if (mCharType == "Demian")
+            {
+                string check_key = mInfoController.GetStringData("Get_item_2_4_art_knife");
+                if (check_key == "Y")
+                {
+                    mPlayController.ShowMessagePopup(LO.String("text_2_4_14"), this, "Not");
+                }
+                else
+                {
+                    mPlayController.ShowMessagePopup(LO.String("text_2_4_10"), this, "AskGet");
+                }
+            }
+            else if (mCharType == "Priscilla")
+            {
+                mPlayController.ShowMessagePopup(LO.String("text_2_4_14"), this, "Not");
+            }
+		}
+        else if (_tag == "AskGet")
+        {
+            List<string> _messageList = new List<string>();
+            _messageList.Add(LO.SysString("sys_event_item_get"));
+            _messageList.Add(LO.SysString("sys_event_nothing"));
+            mPlayController.ShowActionPopup(_messageList, this, "GetItem");
+        }
+        else if (_tag == "GetItem")
+        {
+            string result = _info["RESULT"];
+
+            if (result == "0")
+            {
+                mInfoController.AddItemCount("item_2_4_art_knife", "1");
+                mInfoController.SetStringData("Get_item_2_4_art_knife", "Y");
+            }
+        }
+	}
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Using the score plays a piece, unlocks album image 12 and sets Map_2_7_Piano_Aim, which switches
+/// the examine text.
+/// </summary>
+public class csTileEvent_2_7_Piano : csEventObjectBase
+{
+	//==================================================================================
+	public csTileEvent_2_7_Piano()
+	{}
+	//==================================================================================
+	public override void Listener(string _tag = "" , Dictionary<string , string> _info = null)
+	{
+		base.Listener (_tag, _info);
+
+		if (_tag == "ACTION")
+		{
+			csBGMManager.PlayEffect("sound_2_61_piano");
+			string key = mInfoController.GetStringData("Map_2_7_Piano_Aim");
+			if(key != "Y")
+			{
+				mPlayController.ShowMessagePopup(LO.String("text_2_7_13") , this , "Not");
+			}
+			else if(key == "Y")
+			{
+				mPlayController.ShowMessagePopup(LO.String("text_2_7_17") , this , "Not");
+			}
+		}
+		else if (_tag == "ITEMUSE")
+		{
+			string itemKey = _info["ITEM"];
+			if(itemKey == "item_2_8_score")
+			{
+				csBGMManager.PlayBGM("BGM_Mozart_Piano_sonata_No7_inC_K309");
+				mInfoController.SubItemCount("item_2_8_score","1");
+				mInfoController.SetStringData("Use_item_2_8_score","Y");
+				
+				// The chain runs CharMsg, CharMsg_1, FadeIn, Msg, each passed as the callback of
+				// the step before.
+				mPlayController.ShowCharacterMessagePopup(LO.SysString("sys_event_gotit2") , "ui_gameplay_priscilla2_spooky" , this , "CharMsg");
+			}
+		}
+		else if (_tag == "CharMsg")
+		{
+			// The cover's own callback is "Not". The chain continues only through ShowImage's
+			// callback "CharMsg_1".
+			mPlayController.EnableBlackCoverUnderUI(this , "Not");
+			mPlayController.ShowImage("Atlas_UI_Image_3" , "ui_play_im10", this, "CharMsg_1");
+			// The album unlock goes to csPlayerSecure, not to mInfoController.
+			csPlayerSecure.GetInstance().SetString("Album_Image_12" , "Y");
+		}
+		else if (_tag == "CharMsg_1")
+		{
+			mPlayController.ShowCharacterMessagePopup(LO.SysString("sys_event_c2") , "ui_gameplay_priscilla2_basic" , this , "FadeIn");
+		}
+		else if (_tag == "FadeIn")
+		{
+			mPlayController.DisableBlackCoverUnderUI(this , "Msg");
+		}
+		else if (_tag == "Msg")
+		{
+			mPlayController.ShowMessagePopup(LO.SysString("sys_event_open2") , this , "Not");
+			// The flag is set last, so the examine text changes only once the whole chain has run.
+			mInfoController.SetStringData("Map_2_7_Piano_Aim" , "Y");
+		}
+	}
+}

@@ -1,0 +1,104 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+using P31RestKit;
+using MiniJSON;
+
+public class csTileEvent_3_6_Closet : csEventObjectBase 
+{
+	/// <summary>
+	/// These turn counts are instance fields only and are never saved, so they start at zero on a
+	/// new instance.
+	/// </summary>
+	private int mLeft = 0;
+	private int mRight = 0;
+
+	public override void Listener (string _tag = "", Dictionary<string, string> _info = null) 
+	{
+		base.Listener (_tag, _info);
+		if (_tag == "ACTION")
+		{
+			csBGMManager.PlayEffect("sound_1_66_wardrobe_close");
+			if(mCharType == "Demian")
+			{
+				string bParsed = mInfoController.GetStringData("Get_item_3_5_club_key");
+				
+				if(bParsed != "Y")
+				{
+					string bGear = mInfoController.GetStringData("Use_item_3_5_heart_gear");
+					
+					if(bGear != "Y")
+					{
+						mPlayController.ShowMessagePopup(LO.String("text_3_5_9"), this, "Not");
+					}
+					else
+					{
+						// Once the gear is placed, examining goes straight to the direction
+						// choice.
+						Listener("SelectDirection", null);
+					}
+				}
+				else
+				{
+					mPlayController.ShowMessagePopup(LO.String("text_3_5_10"), this, "Not");
+				}
+			}
+			else if(mCharType == "Priscilla")
+			{
+				mPlayController.ShowMessagePopup(LO.String("text_3_5_10"), this, "Not");
+			}
+		}
+		else if(_tag == "ITEMUSE")
+		{
+			string bItem = _info["ITEM"];
+			
+			if( bItem == "item_3_5_heart_gear" )
+			{
+				mInfoController.SubItemCount("item_3_5_heart_gear", "1");
+				mInfoController.SetStringData("Use_item_3_5_heart_gear", "Y");
+				Listener("SelectDirection", null);
+			}
+		}
+		else if(_tag == "SelectDirection")
+		{
+			List<string> bList = new List<string>();
+			bList.Add(LO.SysString("sys_event_right"));
+			bList.Add(LO.SysString("sys_event_left"));
+			bList.Add(LO.SysString("sys_event_place"));
+
+			mPlayController.ShowActionPopup(bList, this, "RecodeRotation");
+		}
+		else if(_tag == "RecodeRotation")
+		{
+			string bParsed = _info["RESULT"];
+			
+			if(bParsed == "0") // Right
+			{
+				mRight++;
+			}
+			else if(bParsed == "1") // Left
+			{
+				mLeft++;
+			}
+			else if(bParsed == "2") // Replace
+			{
+				mRight = 0;
+				mLeft = 0;
+			}
+			
+			// Opens only with exactly three Left and no Right since the last "place". For example,
+			// Left, Left, Left opens, but Right followed by three Left does not until "place"
+			// resets both.
+			if(mRight == 0 && mLeft == 3)
+			{
+				mPlayController.ShowMessagePopup(LO.SysString("sys_event_open1"), this, "GetItem");
+			}
+		}
+		else if(_tag == "GetItem")
+		{
+			mPlayController.ShowMessagePopup(LO.String("text_3_5_8"), this, "Not");
+			mInfoController.AddItemCount("item_3_5_club_key", "1");
+			mInfoController.SetStringData("Get_item_3_5_club_key", "Y");
+		}
+	}
+}

@@ -1,0 +1,138 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+public class csTileMap_1_5_Controller : csEventTileMapBase
+{
+	public csTileInfo mTile_5_7_Info;
+	public GameObject mTile_5_7_Obj;
+	public GameObject mTile_6_7_HideObj;
+	public GameObject mTile_6_7_ShowObj;
+	public List<GameObject> mCloseBox = new List<GameObject>();
+	public List<GameObject> mOpenBox = new List<GameObject>();
+
+	private GameObject mFireMonsterObject;
+
+	private GameObject mDollMonsterObj;
+
+	public override void CustomStart()
+	{
+		if (this.mCharType == "Demian")
+		{
+			string stringData = this.mInfoController.GetStringData("Map_1_4_Puzzle_Success");
+			string stringData2 = this.mInfoController.GetStringData("Create_Monster_FireMonster");
+			csBGMManager.PlayBGM("BGS_floor1_staticpony1_dmmmmdmddmmm");
+			if (stringData2 == "Y")
+			{
+				base.Invoke("CreateMonsterFireDoll", 1f);
+			}
+			if (stringData == "Y")
+			{
+				this.mTile_5_7_Info.mEnableMove = true;
+				this.mTile_5_7_Obj.SetActive(false);
+				this.mTile_6_7_HideObj.SetActive(false);
+				this.mTile_6_7_ShowObj.SetActive(true);
+			}
+		}
+		else if (this.mCharType == "Priscilla")
+		{
+			csBGMManager.PlayBGM("BGM_floor_1");
+			string stringData3 = this.mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
+			if (stringData3 == "Y")
+			{
+				string stringData4 = this.mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
+				if (stringData4 != "Y")
+				{
+					base.Invoke("CreateMonsterDoll", 1f);
+				}
+			}
+		}
+		for (int i = 1; i <= this.mCloseBox.Count; i++)
+		{
+			string @string = csPlayerSecure.GetInstance().GetString("Demian_EndingBox_" + i.ToString());
+			if (@string == "Y")
+			{
+				this.mCloseBox[i - 1].SetActive(false);
+				this.mOpenBox[i - 1].SetActive(true);
+			}
+		}
+	}
+
+	public override void Listener(string _tag = "", Dictionary<string, string> _info = null)
+	{
+		base.Listener(_tag, _info);
+		if (_tag == "CharacterDie")
+		{
+			this.mPlayController.ShowCenterMessageSingle(LO.String("text_1_7_3"), this, "CharacterDie_1", string.Empty);
+		}
+		else if (_tag == "CharacterDie_1")
+		{
+			this.mCharController.CharacterDie("Default", 0.5f);
+		}
+		else if (_tag == "RemoveDoneListener")
+		{
+			this.mPlayController.mSaveState = true;
+			csBGMManager.StopEffect("sound_1_16_footstep");
+			return;
+		}
+	}
+
+	private void CreateMonsterFireDoll()
+	{
+		string stringData = this.mInfoController.GetStringData("Map_3_Pyramid_State");
+		if (stringData != "Y")
+		{
+			if (this.mCharType != "Demian")
+			{
+				return;
+			}
+			if (this.mFireMonsterObject != null)
+			{
+				return;
+			}
+			GameObject playerObject = this.mPlayController.mPlayerObject;
+			GameObject mPlayerStartTile = this.mCharController.mPlayerStartTile;
+			this.mFireMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
+			this.mFireMonsterObject.transform.parent = this.mPlayController.mMapContainer.transform;
+			csCharacterController component = playerObject.GetComponent<csCharacterController>();
+			csMonsterNav component2 = this.mFireMonsterObject.GetComponent<csMonsterNav>();
+			component2.mTileController = base.gameObject.GetComponent<csTileController>();
+			component2.mStartPosition = mPlayerStartTile;
+			this.mFireMonsterObject.transform.position = component2.mStartPosition.transform.position;
+			csMonsterDirection component3 = this.mFireMonsterObject.GetComponent<csMonsterDirection>();
+			component3.mPlayerObject = playerObject;
+			this.mInfoController.SetStringData("Create_Monster_FireMonster", "Y");
+			csBGMManager.PlayBGM("BGM_monster");
+			csBGMManager.PlayEffect("sound_1_16_footstep");
+			this.mPlayController.mSaveState = false;
+		}
+	}
+
+	private void CreateMonsterDoll()
+	{
+		if (this.mCharType != "Priscilla")
+		{
+			return;
+		}
+		if (this.mDollMonsterObj != null)
+		{
+			return;
+		}
+		GameObject playerObject = this.mPlayController.mPlayerObject;
+		GameObject mPlayerStartTile = this.mCharController.mPlayerStartTile;
+		this.mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
+		this.mDollMonsterObj.transform.parent = this.mPlayController.mMapContainer.transform;
+		csCharacterController component = playerObject.GetComponent<csCharacterController>();
+		csMonsterNav component2 = this.mDollMonsterObj.GetComponent<csMonsterNav>();
+		component2.mTileController = base.gameObject.GetComponent<csTileController>();
+		component2.mStartPosition = mPlayerStartTile;
+		this.mDollMonsterObj.transform.position = component2.mStartPosition.transform.position;
+		csMonsterDirection component3 = this.mDollMonsterObj.GetComponent<csMonsterDirection>();
+		component3.mPlayerObject = playerObject;
+		component3.mSpecailDie = true;
+		component3.mListener = this;
+		csBGMManager.PlayBGM("BGM_monster");
+		csBGMManager.PlayEffect("sound_1_16_footstep");
+		this.mPlayController.mSaveState = false;
+	}
+}
