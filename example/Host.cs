@@ -157,19 +157,19 @@ public class Host
 				obj.AddComponent<csTileInfo>().mEnableMove = false;
 				obj.GetComponent<csTileInfo>().mHaveEvent = true;
 				obj.AddComponent<csItemHaveEvent>().mEventType = "EVENT";
-				scripts.Add(Add(obj, type));
+				scripts.Add((MonoBehaviour)Add(obj, type));
 				Vector2 at = nextExaminable();
 				tileObjects[at] = obj;
 				tiles.SetTile(at, obj);
 			}
 			else if (typeof(csEventTileMapBase).IsAssignableFrom(type))
-				scripts.Add(Add(map, type));
+				scripts.Add((MonoBehaviour)Add(map, type));
 			else
 			{
 				GameObject obj = new GameObject(type.Name);
 				obj.transform.parent = map.transform;
 				obj.AddComponent<Animator>();
-				scripts.Add(Add(obj, type));
+				scripts.Add((MonoBehaviour)Add(obj, type));
 				// The ending label starts its animation when it is shown.
 				obj.SetActiveQuiet(type != typeof(csEvent_5_3_LabelAnim));
 			}
@@ -202,10 +202,10 @@ public class Host
 		map.SetActiveQuiet(true);
 	}
 
-	static MonoBehaviour Add(GameObject _obj, Type _type)
+	static Component Add(GameObject _obj, Type _type)
 	{
 		MethodInfo add = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(_type);
-		return (MonoBehaviour)add.Invoke(_obj, null);
+		return (Component)add.Invoke(_obj, null);
 	}
 
 	/// <summary>The public fields a scene fills: those the script's own classes declare, not its bases'.</summary>
