@@ -302,7 +302,7 @@ public class Host
 		GameObject room = Room();
 		csTileController tiles = room.GetComponent<csTileController>();
 		return room.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject)
-			.Where(g => g != room && g.GetComponent<csTileInfo>() != null && tiles.HasTile(tiles.GetIndex(g.transform.position)) && tiles.GetTile(tiles.GetIndex(g.transform.position)) == g).ToList();
+			.Where(g => g != room && !g.name.StartsWith("Tile_") && tiles.HasTile(tiles.GetIndex(g.transform.position)) && tiles.GetTile(tiles.GetIndex(g.transform.position)) == g).ToList();
 	}
 
 	GameObject FindObject(string _name)
@@ -382,7 +382,17 @@ public class Host
 				return false;
 			prev = at;
 		}
-		return Walk(directions.First(d => prev + csTileController.Offset(d) == goal), 1);
+		// The last press only turns the hero to the object, even where its tile is open.
+		string toward = directions.First(d => prev + csTileController.Offset(d) == goal);
+		if (!tiles.CanMove(goal))
+			return Walk(toward, 1);
+		if (!mHero.CanControl())
+		{
+			mOut.WriteLine(Refusal());
+			return false;
+		}
+		mHero.Face(toward);
+		return true;
 	}
 
 	/// <summary>Runs one command line; false once the run has ended.</summary>
@@ -469,11 +479,14 @@ public class Host
 					Step(2 * Frame);
 				}
 				break;
+			case "save":
+				mOut.WriteLine(mPlay.Save() ? "saved" : "saving is off now");
+				break;
 			case "quit":
 				mEnded = true;
 				break;
 			default:
-				mOut.WriteLine("commands: tap, pick N, up/down/left/right [N], act NAME, use NAME ITEM, touch X Y, wait S, items, look, room F_R, trigger TAG, quit");
+				mOut.WriteLine("commands: tap, pick N, up/down/left/right [N], act NAME, use NAME ITEM, touch X Y, wait S, items, look, room F_R, trigger TAG, save, quit");
 				break;
 		}
 		return !mEnded;

@@ -395,8 +395,7 @@ public class csPlayGameController : MonoBehaviour
 
 	/// <summary>
 	/// Leaves the room on show (its scripts and the chasers' listeners hear "RemoveDoneListener"), loads room
-	/// _map under mMapContainer and puts the hero on _tile facing _direction. The save is written here while
-	/// mSaveState allows it.
+	/// _map under mMapContainer, puts the hero on _tile facing _direction and saves.
 	/// </summary>
 	public void MoveMap(string _map, Vector2 _tile, string _direction)
 	{
@@ -424,14 +423,22 @@ public class csPlayGameController : MonoBehaviour
 		player.mTileController = map.GetComponent<csTileController>();
 		player.PlaceOnTile(_tile, _direction);
 
-		if (mSaveState)
-		{
-			mInfoController.SetStringData("SAVE_CHAR_TYPE", mCharType);
-			mInfoController.SetStringData("SAVE_MAP_INDEX", _map);
-			mInfoController.SetStringData("SAVE_TILE_INDEX", _tile.x + "_" + _tile.y);
-			mInfoController.SetStringData("SAVE_DIRECTION", player.mCharacterDirection);
-			mInfoController.SaveData();
-		}
+		Save();
+	}
+
+	/// <summary>Writes the save: the hero, the room and the tile with the flags and items. Not while
+	/// mSaveState is off, as it is while a chaser is out.</summary>
+	public bool Save()
+	{
+		if (!mSaveState)
+			return false;
+		csCharacterController player = mPlayerObject.GetComponent<csCharacterController>();
+		mInfoController.SetStringData("SAVE_CHAR_TYPE", mCharType);
+		mInfoController.SetStringData("SAVE_MAP_INDEX", mMapName);
+		mInfoController.SetStringData("SAVE_TILE_INDEX", player.mCurrentIndex.x + "_" + player.mCurrentIndex.y);
+		mInfoController.SetStringData("SAVE_DIRECTION", player.mCharacterDirection);
+		mInfoController.SaveData();
+		return true;
 	}
 
 	public void MoveMainScene()

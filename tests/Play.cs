@@ -44,6 +44,8 @@ public class Play : IDisposable
 
 	public void Dispose()
 	{
+		if (System.Environment.GetEnvironmentVariable("PLAY_DUMP") != null)
+			File.WriteAllText("/tmp/dump-" + System.Guid.NewGuid() + ".txt", Screen);
 		File.Delete(mSave);
 	}
 }
