@@ -25,7 +25,7 @@ public class Host
 		{ "mAxeObj", typeof(csAxeController) },
 	};
 	// Fields a room fills with the character it spawns; the scene leaves them empty.
-	static readonly string[] SpawnFields = { "mDemianObj", "mDollMonsterObj", "mFireMonsterObject", "mPriObj" };
+	static readonly string[] SpawnFields = { "mDollMonsterObj", "mFireMonsterObject" };
 	static readonly string[] Prefabs = { "DemianSmallDollBase", "DemianRatDollBase", "DemianSueBase", "DemianDadBase", "DemianBase", "DemianDorothyBase", "DemianPriscillaBase", "DemianPriestBase", "DemianAiBase" };
 	static readonly Type[] TileTypes = { typeof(csTileInfo), typeof(csItemHaveEvent), typeof(csEventInfoMessage), typeof(csThornController) };
 
