@@ -273,7 +273,12 @@ public class Host
 				_tiles.SetTile(at, tile);
 			}
 			else
+			{
 				tile = _tileObject(_name);
+				// A door or event tile stands on the grid, where the hero can face it and act.
+				if (_type == typeof(csItemHaveEvent) && tile.GetComponent<csTileInfo>() == null)
+					tile.AddComponent<csTileInfo>().mEnableMove = false;
+			}
 			UnityEngine.Object own = (UnityEngine.Object)typeof(GameObject).GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(_type).Invoke(tile, null);
 			return own ?? Add(tile, _type);
 		}
