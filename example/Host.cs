@@ -219,7 +219,7 @@ public class Host
 	}
 
 	/// <summary>The room's script whose name ends with the field's name without its "m" (or its first word);
-	/// else the room's controller.</summary>
+	/// else the room's controller; else the room's script of the field's own type.</summary>
 	static csEventReceiver Receiver(string _field, Type _type, List<MonoBehaviour> _scripts)
 	{
 		List<csEventReceiver> receivers = _scripts.OfType<csEventReceiver>().Where(s => _type.IsAssignableFrom(s.GetType())).ToList();
@@ -227,7 +227,8 @@ public class Host
 		string firstWord = Regex.Match(name, @"^[A-Z][a-z]+").Value;
 		return receivers.FirstOrDefault(s => s.GetType().Name.EndsWith(name))
 			?? receivers.FirstOrDefault(s => firstWord != string.Empty && s.GetType().Name.EndsWith(firstWord))
-			?? receivers.FirstOrDefault(s => s.GetType().Name.EndsWith("_Controller"));
+			?? receivers.FirstOrDefault(s => s.GetType().Name.EndsWith("_Controller"))
+			?? receivers.FirstOrDefault(s => s.GetType() == _type);
 	}
 
 	UnityEngine.Object Placeholder(GameObject _map, string _name, Type _type, List<MonoBehaviour> _scripts, Func<string, GameObject> _tileObject, Func<Vector2> _nextExaminable, csTileController _tiles, Dictionary<Vector2, GameObject> _tileObjects)
@@ -465,7 +466,13 @@ public class Host
 				else
 				{
 					foreach (csEventTileMapBase script in Room().GetComponents<csEventTileMapBase>())
+					{
 						script.Listener(words[1]);
+						// An animation event calls its script's method by name (csEvent_2_9_Rock.CharDie).
+						MethodInfo method = script.GetType().GetMethod(words[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+						if (method != null && !method.IsVirtual)
+							method.Invoke(script, null);
+					}
 					Step(2 * Frame);
 				}
 				break;
