@@ -48,7 +48,7 @@ public class csEvent_2_6_CharMoveSpeed : csEventReceiver
                         Invoke("CharDie", 0.5f);
                     }
 
-                    if (mCharController.mCurrentCharState == "UP_idel" || mCharController.mCurrentCharState == "DOWN_idle"
+                    if (mCharController.mCurrentCharState == "UP_idle" || mCharController.mCurrentCharState == "DOWN_idle"
                     || mCharController.mCurrentCharState == "LEFT_idle" || mCharController.mCurrentCharState == "RIGHT_idle")
                     {
                         mAgoPosIndex = mCurrentPosIndex;

@@ -29,6 +29,7 @@ public class csEvent_5_3_LabelAnim : MonoBehaviour {
 		{
 			CancelInvoke ("FirstLabelAnim");
 			mSecondObj.SetActive (true);
+			mIndex = 0;
 			InvokeRepeating ("SecondLabelAnim" , 0F , 0.5F);
 			return;
 		}

@@ -35,7 +35,7 @@ public class csTileEvent_2_4_Bucket : csEventObjectBase
             _messageList.Add(LO.SysString("sys_event_nothing"));
             mPlayController.ShowActionPopup(_messageList, this, "GetItem");
         }
-        else if (_tag == "GetItem")
+        else if (_tag == "GetItem" && _info["RESULT"] == "0")
         {
             mInfoController.AddItemCount("item_2_4_bucket", "1");
             mInfoController.SetStringData("Get_item_2_4_bucket", "Y");

@@ -8,12 +8,12 @@ public class csTileEvent_3_3_Mirror : csEventObjectBase
 		base.Listener (_tag, _info);
 		if (_tag == "ACTION")
 		{
-			// Mirror_Action is recorded only on Demian's path, while TileEvent_BrokenMirror is not
+			// Mirror_Action is recorded only on Demian's path, while BrokenMirrorState is not
 			// "Y". Priscilla's path never sets it.
 			if(mCharType == "Demian")
 			{
 				csBGMManager.PlayEffect("sound_3_98_Vanity");
-				string bParsed = mInfoController.GetStringData("TileEvent_BrokenMirror");
+				string bParsed = mInfoController.GetStringData("BrokenMirrorState");
 				
 				if(bParsed != "Y")
 				{

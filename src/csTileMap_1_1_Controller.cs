@@ -93,8 +93,8 @@ public class csTileMap_1_1_Controller : csEventTileMapBase
 		}
 		else if ( _tag == "RemoveDoneListener" )
 		{
-			// Stops the footstep loop started at spawn. This room leaves saving off.
-			mPlayController.mSaveState = false;
+			// Turns saving back on and stops the footstep loop started at spawn.
+			mPlayController.mSaveState = true;
 			csBGMManager.StopEffect("sound_1_16_footstep");
 		}
 	}

@@ -76,11 +76,12 @@ public class csTileMap_2_6_Controller : csEventTileMapBase {
 			if(vUseCatcherKey == "Y") {
 				string vState = mInfoController.GetStringData("Map_2_6_Sound");
 
-                // Slam and shake play only after the 3rd-floor key is taken and while
-                // Map_2_6_Sound is unset.
+                // Slam and shake play once, the first time the tile is passed after the 3rd-floor
+                // key is taken; Map_2_6_Sound records that.
                 if(vState != "Y") {
                     csBGMManager.PlayEffect("sound_3_103_door_slam");
                     mPlayController.ShakeScreen(false);
+                    mInfoController.SetStringData("Map_2_6_Sound", "Y");
                 }
 			}
 		} else if(_tag == "RemoveDoneListener") {

@@ -166,7 +166,7 @@ public class csTileMap_3_1_Controller : csEventTileMapBase {
 		} else if ( _tag == "Pr_Broken") {
 			if ( mCharType == "Priscilla" ) {
 				//낙하 조건 점검
-				string _st_drop = mInfoController.GetStringData( "Map_2_9_Right_Rock_Drop" );
+				string _st_drop = mInfoController.GetStringData( "Map_2_9_Right_Rock_Event" );
 				if ( _st_drop == "Y" ) {
 						//아이템 사용여부
 						string _st_sledgehammer = mInfoController.GetStringData( "Use_item_3_7_sledgehammer" );
