@@ -62,7 +62,8 @@ public class Floor2Tests
 			Has(play.Run("act Ivy"), "sound sound_3_43_flower_wither", "MessagePopup: text_2_1_8");
 			Has(play.Run("tap", "act IvyFall"), "MessagePopup: sys_event_what");
 			Has(play.Run("tap", "pick 0"), "ItemBar: +item_2_1_catcher_room_box_key");
-			Has(play.Run("act IvyFall"), "Hero at (3, 2)");
+			// The hero faces the fallen ivy's tile, now open, and steps on it.
+			Has(play.Run(play.mHost.mHero.mCharacterDirection.ToLower()), "Hero at (3, 2)");
 		}
 	}
 
@@ -649,10 +650,10 @@ public class Floor2Tests
 		{
 			Has(play.Run("act Body"), "MessagePopup: text_2_10_8");
 			Has(play.Run("tap", "pick 0"), "ItemBar: +item_2_10_doll_body");
-			Has(play.Run("act Body"), "Hero at (1, 2)");
+			Has(play.Run(play.mHost.mHero.mCharacterDirection.ToLower()), "Hero at (1, 2)");
 			Has(play.Run("act Statue"), "sound sound_2_64_statue", "MessagePopup: text_2_10_3");
 			Has(play.Run("tap", "use Statue item_2_9_small_hammer"), "sound sound_2_34_crash", "ItemBar: -item_2_9_small_hammer", "CenterMessage: text_2_6_15");
-			Has(play.Run("tap", "act Statue"), "Hero at (7, 2)");
+			Has(play.Run("tap", play.mHost.mHero.mCharacterDirection.ToLower()), "Hero at (7, 2)");
 			Has(play.Run("act Msg"), "MessagePopup: text_2_10_2 (1/2)");
 			Has(play.Run("tap", "tap", "use Msg item_3_7_sledgehammer"), "sound sound_1_56_breaking_glass_2", "MessagePopup: text_1_8_6");
 			Has(play.Run("tap", "pick 0"), "mShowObj shown", "ItemBar: +item_2_10_mirror_Y", "sound sound_0_100_whisper");
