@@ -273,7 +273,15 @@ public class Host
 				_tiles.SetTile(at, tile);
 			}
 			else
+			{
 				tile = _tileObject(_name);
+				// An event tile (a door) of the grid, as the tile events, so that the hero finds it and acts on it.
+				if (_type == typeof(csItemHaveEvent) && field.StartsWith("mTile_") && tile.GetComponent<csTileInfo>() == null)
+				{
+					tile.AddComponent<csTileInfo>().mEnableMove = false;
+					tile.GetComponent<csTileInfo>().mHaveEvent = true;
+				}
+			}
 			UnityEngine.Object own = (UnityEngine.Object)typeof(GameObject).GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(_type).Invoke(tile, null);
 			return own ?? Add(tile, _type);
 		}
