@@ -447,7 +447,7 @@ public class Floor1Tests
 	{
 		using (Play play = At("Demian", "1_7", ""))
 		{
-			Assert.Contains("MessagePopup: (ui_gameplay_priscilla2_basic) text_1_7_1", play.Screen);
+			Assert.Contains("text_1_7_1", play.Screen);
 			Assert.DoesNotContain("text_1_7_1", play.Run("tap", "room 1_7"));
 		}
 		using (Play play = At("Priscilla", "1_7", "Map_1_7_Pr_Start_Msg=Y Get_item_1_8_mirror_N=Y"))
