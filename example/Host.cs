@@ -276,9 +276,12 @@ public class Host
 			else
 			{
 				tile = _tileObject(_name);
-				// A door or event tile stands on the grid, where the hero can face it and act.
-				if (_type == typeof(csItemHaveEvent) && tile.GetComponent<csTileInfo>() == null)
+				// An event tile (a door) of the grid, as the tile events, so that the hero finds it and acts on it.
+				if (_type == typeof(csItemHaveEvent) && field.StartsWith("mTile_") && tile.GetComponent<csTileInfo>() == null)
+				{
 					tile.AddComponent<csTileInfo>().mEnableMove = false;
+					tile.GetComponent<csTileInfo>().mHaveEvent = true;
+				}
 			}
 			UnityEngine.Object own = (UnityEngine.Object)typeof(GameObject).GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(_type).Invoke(tile, null);
 			return own ?? Add(tile, _type);
