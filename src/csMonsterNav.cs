@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A chaser. Once enabled it stands on mStartPosition and steps one tile every mStepTime seconds toward the
-/// hero that its csMonsterDirection follows; mCharFollowStop halts it. Reaching the hero's tile is a catch.
+/// hero that its csMonsterDirection follows; mCharFollowStop or the hero's death halts it. Reaching the hero's
+/// tile is a catch.
 /// </summary>
 public class csMonsterNav : MonoBehaviour
 {
@@ -28,6 +29,8 @@ public class csMonsterNav : MonoBehaviour
 			mWait = mStepTime;
 		}
 		csCharacterController player = direction.mPlayerObject.GetComponent<csCharacterController>();
+		if (player.mIsDie)
+			return;
 		if (mIndex != player.mCurrentIndex)
 		{
 			mWait -= Time.deltaTime;

@@ -8,14 +8,7 @@ public class CoreTests
 	/// <summary>Starts a Priscilla game and puts her in _room with the flags given.</summary>
 	static Play InRoom(string _room, params string[] _flags)
 	{
-		Play play = new Play("Priscilla", "wait 1");
-		foreach (string flag in _flags)
-			play.Info.SetStringData(flag, "Y");
-		play.Info.SetStringData("CURRENT_ENDING_STATE_LEVEL", "PlayGame");
-		play.Info.SetStringData("SAVE_MAP_INDEX", _room);
-		play.Info.SetStringData("SAVE_TILE_INDEX", "5_5");
-		play.Info.SaveData();
-		return play.Start("Continue", "wait 0.1");
+		return Play.Saved("Priscilla", _room, string.Join(" ", _flags));
 	}
 
 	[Fact]

@@ -11,18 +11,8 @@ public class EndingTests
 	/// started again from that save.</summary>
 	Play Saved(string _hero, string _room, string _state, string _tile = "5_5", params string[] _flags)
 	{
-		Play play = new Play(_hero);
-		csGameInfoController info = play.Info;
-		info.SetStringData("SAVE_CHAR_TYPE", _hero);
-		info.SetStringData("SAVE_MAP_INDEX", _room);
-		info.SetStringData("SAVE_TILE_INDEX", _tile);
-		info.SetStringData("SAVE_DIRECTION", "DOWN");
-		info.SetStringData("CURRENT_ENDING_STATE_LEVEL", _state);
-		foreach (string flag in _flags)
-			info.SetStringData(flag, "Y");
-		info.SaveData();
-		mFrom = play.Screen.Length;
-		return play.Start("Continue");
+		mFrom = 0;
+		return Play.Saved(_hero, _room, "CURRENT_ENDING_STATE_LEVEL=" + _state + " SAVE_TILE_INDEX=" + _tile + " " + string.Join(" ", _flags));
 	}
 
 	/// <summary>Lets the cut-scene run and taps through its popups until _end shows (bounded); returns

@@ -8,24 +8,7 @@ public class Floor1Tests
 	/// ("sec:KEY=V" for the store that outlives a save) and one of each item.</summary>
 	static Play At(string _hero, string _room, string _flags, params string[] _items)
 	{
-		Play play = new Play(_hero);
-		foreach (string flag in _flags.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
-		{
-			string[] kv = flag.Split('=');
-			if (kv[0].StartsWith("sec:"))
-				csPlayerSecure.GetInstance().SetString(kv[0].Substring(4), kv[1]);
-			else
-				play.Info.SetStringData(kv[0], kv[1]);
-		}
-		foreach (string item in _items)
-			play.Info.AddItemCount(item, "1");
-		play.Info.SetStringData("SAVE_CHAR_TYPE", _hero);
-		play.Info.SetStringData("SAVE_MAP_INDEX", _room);
-		play.Info.SetStringData("SAVE_TILE_INDEX", "5_5");
-		play.Info.SetStringData("SAVE_DIRECTION", "DOWN");
-		play.Info.SetStringData("CURRENT_ENDING_STATE_LEVEL", "PlayGame");
-		play.Info.SaveData();
-		return play.Start("Continue");
+		return Play.Saved(_hero, _room, _flags, _items);
 	}
 
 	//==================================================================================

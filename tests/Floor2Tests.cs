@@ -7,19 +7,7 @@ public class Floor2Tests
 	/// <summary>A save of _hero in _room at tile (5,5) with the flags set to "Y" and one of each item, continued.</summary>
 	static Play At(string _hero, string _room, string _flags = "", string _items = "")
 	{
-		Play play = new Play(_hero);
-		play.Info.ClearData();
-		play.Info.SetStringData("SAVE_CHAR_TYPE", _hero);
-		play.Info.SetStringData("SAVE_MAP_INDEX", _room);
-		play.Info.SetStringData("SAVE_TILE_INDEX", "5_5");
-		play.Info.SetStringData("SAVE_DIRECTION", "DOWN");
-		foreach (string flag in _flags.Split(',', StringSplitOptions.RemoveEmptyEntries))
-			play.Info.SetStringData(flag, "Y");
-		foreach (string item in _items.Split(',', StringSplitOptions.RemoveEmptyEntries))
-			play.Info.AddItemCount(item, "1");
-		play.Info.SaveData();
-		play.mScreen.GetStringBuilder().Clear();
-		return play.Start("Continue");
+		return Play.Saved(_hero, _room, _flags, _items);
 	}
 
 	static void Has(string _screen, params string[] _lines)

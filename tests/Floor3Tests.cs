@@ -9,18 +9,7 @@ public class Floor3Tests
 	/// each of _items; the screen then holds only what the room shows from its entry on.</summary>
 	static Play At(string _hero, string _room, string _flags = "", string _items = "")
 	{
-		Play play = new Play(_hero);
-		foreach (string flag in _flags.Split(' ', StringSplitOptions.RemoveEmptyEntries))
-			play.Info.SetStringData(flag, "Y");
-		foreach (string item in _items.Split(' ', StringSplitOptions.RemoveEmptyEntries))
-			play.Info.AddItemCount(item, "1");
-		play.Info.SetStringData("SAVE_CHAR_TYPE", _hero);
-		play.Info.SetStringData("SAVE_MAP_INDEX", _room);
-		play.Info.SetStringData("SAVE_TILE_INDEX", "5_5");
-		play.Info.SetStringData("SAVE_DIRECTION", "DOWN");
-		play.Info.SaveData();
-		play.mScreen.GetStringBuilder().Clear();
-		return play.Start("Continue");
+		return Play.Saved(_hero, _room, _flags, _items);
 	}
 
 	const string AllPieces = "Map_3_3_Page_12_Animation Map_3_3_Animation Use_item_3_5_king_piece Use_item_3_1_jack_piece Use_item_3_6_queen_piece Get_item_3_1_jack_piece";

@@ -24,6 +24,34 @@ public class Play : IDisposable
 		return this;
 	}
 
+	/// <summary>A new game of _hero saved in _room at tile (5, 5) facing down, with _flags set ("KEY" for "Y",
+	/// "KEY=V", or "sec:KEY=V" in the store that outlives a save; spaces or commas between them) and one of each
+	/// of _items, then started again from that save. The screen then holds what the room shows.</summary>
+	public static Play Saved(string _hero, string _room, string _flags = "", params string[] _items)
+	{
+		Play play = new Play(_hero);
+		play.Info.ClearData();
+		play.Info.SetStringData("SAVE_CHAR_TYPE", _hero);
+		play.Info.SetStringData("SAVE_MAP_INDEX", _room);
+		play.Info.SetStringData("SAVE_TILE_INDEX", "5_5");
+		play.Info.SetStringData("SAVE_DIRECTION", "DOWN");
+		play.Info.SetStringData("CURRENT_ENDING_STATE_LEVEL", "PlayGame");
+		foreach (string flag in _flags.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
+		{
+			string[] pair = (flag + "=Y").Split('=');
+			if (pair[0].StartsWith("sec:"))
+				csPlayerSecure.GetInstance().SetString(pair[0].Substring(4), pair[1]);
+			else
+				play.Info.SetStringData(pair[0], pair[1]);
+		}
+		foreach (string item in _items)
+			foreach (string one in item.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
+				play.Info.AddItemCount(one, "1");
+		play.Info.SaveData();
+		play.mScreen.GetStringBuilder().Clear();
+		return play.Start("Continue");
+	}
+
 	public string Run(params string[] _commands)
 	{
 		int from = mScreen.ToString().Length;

@@ -6,15 +6,7 @@ public class SlipTests
 	/// <summary>A saved game of _hero standing in _room at tile (5, 5), with each flag of _flags set to "Y".</summary>
 	static Play InRoom(string _hero, string _room, params string[] _flags)
 	{
-		Play play = new Play(_hero);
-		foreach (string flag in _flags)
-			play.Info.SetStringData(flag, "Y");
-		play.Info.SetStringData("SAVE_CHAR_TYPE", _hero);
-		play.Info.SetStringData("SAVE_MAP_INDEX", _room);
-		play.Info.SetStringData("SAVE_TILE_INDEX", "5_5");
-		play.Info.SetStringData("SAVE_DIRECTION", "DOWN");
-		play.Info.SaveData();
-		return play.Start("Continue");
+		return Play.Saved(_hero, _room, string.Join(" ", _flags));
 	}
 
 	[Fact]
