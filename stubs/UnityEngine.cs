@@ -100,7 +100,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Every behaviour on an object of the scene, active or not.</summary>
-		public static IEnumerable<MonoBehaviour> Behaviours()
+		static IEnumerable<MonoBehaviour> Behaviours()
 		{
 			return sRoots.ToList().SelectMany(r => r.Tree()).SelectMany(g => g.mComponents.OfType<MonoBehaviour>());
 		}
@@ -174,11 +174,6 @@ namespace UnityEngine
 			return copy as T;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			return Instantiate<Object>(original);
-		}
-
 		public override bool Equals(object o)
 		{
 			return ReferenceEquals(this, o);
@@ -202,11 +197,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b)
 		{
 			return !(a == b);
-		}
-
-		public static implicit operator bool(Object o)
-		{
-			return o != null;
 		}
 	}
 
@@ -233,11 +223,6 @@ namespace UnityEngine
 		public GameObject gameObject
 		{
 			get { return this; }
-		}
-
-		public bool activeSelf
-		{
-			get { return mActive; }
 		}
 
 		public bool activeInHierarchy

@@ -72,8 +72,6 @@ public class Play : IDisposable
 
 	public void Dispose()
 	{
-		if (System.Environment.GetEnvironmentVariable("PLAY_DUMP") != null)
-			File.WriteAllText("/tmp/dump-" + System.Guid.NewGuid() + ".txt", Screen);
 		File.Delete(mSave);
 	}
 }
