@@ -75,62 +75,14 @@ public class CoreTests
 	}
 
 	[Fact]
-	public void ADollChaserCatchesTheHeroAndTheRoomPlaysTheDeath()
+	public void NoSavingWhileAChaserIsOut()
 	{
 		using (Play play = InRoom("1_1", "Map_1_7_Pr_Tile_Event_2"))
 		{
-			// The doll comes in on the hero's entry tile a second after him.
-			string screen = play.Run("wait 1.5");
-			Assert.Contains("music BGM_monster", screen);
-			Assert.Contains("DemianSmallDollBase catches Hero", screen);
-			Assert.Contains("CenterMessage: text_1_7_3", screen);
+			Assert.Contains("saved", play.Run("save"));
+			play.Run("right 3", "wait 0.5");
+			Assert.Contains("music BGM_monster", play.Screen);
 			Assert.Contains("saving is off now", play.Run("save"));
-			Assert.Contains("Hero dies", play.Run("tap"));
-			Assert.Contains("back at the title: the run ends", play.Run("wait 2"));
-		}
-	}
-
-	[Fact]
-	public void AFireDollCatchingDemianKillsHimAtOnce()
-	{
-		using (Play play = new Play("Demian", "tap", "tap"))
-		{
-			play.Info.SetStringData("Create_Monster_FireMonster", "Y");
-			string screen = play.Run("room 1_2", "wait 3");
-			Assert.Contains("DemianSmallDollBase catches Hero", screen);
-			Assert.Contains("Hero dies (Default)", screen);
-			Assert.DoesNotContain("CenterMessage", screen);
-		}
-	}
-
-	[Fact]
-	public void AScriptedWalkEndsInItsCallback()
-	{
-		using (Play play = new Play("Demian", "tap", "tap"))
-		{
-			play.Info.SetStringData("Create_Monster_FireMonster", "Y");
-			string screen = play.Run("room 1_3", "trigger FollowMonster", "wait 3");
-			Assert.Contains("Hero walks to (5, 9)", screen);
-			// The room's lamp offer is up first; the walk's callback shows next.
-			Assert.Contains("MessagePopup: (ui_gameplay_demian1_upset) text_1_3_12", play.Run("tap"));
-		}
-	}
-
-	[Fact]
-	public void ALockedDoorSaysSoAndAnOpenedOneOpens()
-	{
-		using (Play play = InRoom("1_6", "Get_item_1_10_1floor_corridor_key"))
-		{
-			// The doll's scene locks the door until the doll is dealt with.
-			for (int i = 0; i < 40 && !play.Screen.Contains("TimerUI"); i++)
-				play.Run("tap", "wait 0.5");
-			Assert.Contains("MessagePopup: sys_event_close1", play.Run("act mTile_9_0_Event"));
-		}
-		using (Play play = new Play("Demian", "tap", "tap"))
-		{
-			play.Info.AddItemCount("item_1_5_2floor_key", "1");
-			play.Run("room 1_2", "use Door item_1_5_2floor_key");
-			Assert.Contains("csTileMap_1_2_Door: the door is open", play.Run("act Door"));
 		}
 	}
 

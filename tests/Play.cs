@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static scene, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Runs the start program's host on typed commands and keeps what the screen showed.</summary>
 public class Play : IDisposable
