@@ -1,6 +1,8 @@
 // The start: `dotnet run --project example -- <Hero>` starts a new game as Demian, Priscilla or Sue, or
 // goes on with the save with "Continue". The save is the file GAME_SAVE names, or save.json here.
 using System;
+using System.Globalization;
+using UnityEngine;
 
 public static class Program
 {
@@ -12,6 +14,8 @@ public static class Program
 			Console.WriteLine("usage: dotnet run --project example -- Demian|Priscilla|Sue|Continue");
 			return 2;
 		}
+		// The device's language, as Unity reports it.
+		Application.systemLanguage = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "ko" ? SystemLanguage.Korean : SystemLanguage.English;
 		Host host = new Host(Console.Out);
 		host.Start(hero, Environment.GetEnvironmentVariable("GAME_SAVE") ?? "save.json");
 		string line;
