@@ -370,17 +370,6 @@ public class Floor2Tests
 	}
 
 	[Fact]
-	public void PriscillaTakesTheBucket()
-	{
-		using (Play play = At("Priscilla", "2_4"))
-		{
-			Has(play.Run("act Bucket"), "sound sound_2_20_yoyodaman234_wooden_panel", "MessagePopup: text_2_4_16");
-			Has(play.Run("tap", "pick 0"), "ItemBar: +item_2_4_bucket", "sound sound_2_24_laugh_comic");
-			Has(play.Run("act Bucket"), "MessagePopup: text_2_4_13");
-		}
-	}
-
-	[Fact]
 	public void TheInscriptionAsksToConfirm()
 	{
 		using (Play play = At("Demian", "2_4"))

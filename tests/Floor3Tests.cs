@@ -309,22 +309,6 @@ public class Floor3Tests
 	}
 
 	[Fact]
-	public void Room3_3_LookingInTheMirrorLetsItShatter()
-	{
-		using (Play play = At("Demian", "3_3"))
-		{
-			Assert.DoesNotContain("mBrokenMirrorObj", play.Run("trigger TileEvent_BrokenMirror"));
-			Assert.Contains("sound sound_3_98_Vanity\nMessagePopup: text_3_3_1", play.Run("act Mirror"));
-			play.Run("tap");
-			Assert.Equal("Y", play.Info.GetStringData("Mirror_Action"));
-			Assert.Contains("mBrokenMirrorObj shown", play.Run("trigger TileEvent_BrokenMirror"));
-			Assert.Equal("Y", play.Info.GetStringData("BrokenMirrorState"));
-		}
-		using (Play play = At("Priscilla", "3_3"))
-			Assert.Contains("MessagePopup: text_3_3_2", play.Run("act Mirror"));
-	}
-
-	[Fact]
 	public void Room3_3_PyramidTakesTheKingPiece()
 	{
 		using (Play play = At("Demian", "3_3"))

@@ -32,6 +32,7 @@ public class SlipTests
 		using (Play play = InRoom("Priscilla", "2_4"))
 		{
 			string refused = play.Run("act Bucket", "tap", "pick 1");
+			Assert.Contains("sound sound_2_20_yoyodaman234_wooden_panel", refused);
 			Assert.Contains("MessagePopup: text_2_4_16", refused);
 			Assert.DoesNotContain("item_2_4_bucket", refused);
 			Assert.Contains("ActionPopup: 0) sys_event_item_get  1) sys_event_nothing", play.Run("act Bucket", "tap"));
@@ -47,10 +48,17 @@ public class SlipTests
 	{
 		using (Play play = InRoom("Demian", "3_3"))
 		{
-			Assert.Contains("MessagePopup: text_3_3_1", play.Run("act Mirror"));
-			Assert.Contains("mBrokenMirrorObj shown", play.Run("tap", "trigger TileEvent_BrokenMirror"));
+			// The mirror breaks only once the hero has looked in it.
+			Assert.DoesNotContain("mBrokenMirrorObj", play.Run("trigger TileEvent_BrokenMirror"));
+			Assert.Contains("sound sound_3_98_Vanity\nMessagePopup: text_3_3_1", play.Run("act Mirror"));
+			play.Run("tap");
+			Assert.Equal("Y", play.Info.GetStringData("Mirror_Action"));
+			Assert.Contains("mBrokenMirrorObj shown", play.Run("trigger TileEvent_BrokenMirror"));
+			Assert.Equal("Y", play.Info.GetStringData("BrokenMirrorState"));
 			Assert.Contains("MessagePopup: text_3_3_2", play.Run("act Mirror"));
 		}
+		using (Play play = InRoom("Priscilla", "3_3"))
+			Assert.Contains("MessagePopup: text_3_3_2", play.Run("act Mirror"));
 	}
 
 	[Fact]
