@@ -105,7 +105,10 @@ public class Host
 	static string RoomOf(Type _type)
 	{
 		Match m = Regex.Match(_type.Name, @"^cs[A-Za-z]+_(\d+)_(\d+)_");
-		return m.Success ? m.Groups[1].Value + "_" + m.Groups[2].Value : null;
+		if (m.Success)
+			return m.Groups[1].Value + "_" + m.Groups[2].Value;
+		// The stair room's script bears the room's name in place of a number: csEventTileMapStair is room Stair.
+		return _type.Name.StartsWith("csEventTileMap") && _type != typeof(csEventTileMapBase) ? _type.Name.Substring("csEventTileMap".Length) : null;
 	}
 
 	void BuildRoom(string _scene)
@@ -115,6 +118,7 @@ public class Host
 		csTileController tiles = map.AddComponent<csTileController>();
 		List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 		Dictionary<Vector2, GameObject> tileObjects = new Dictionary<Vector2, GameObject>();
+		Dictionary<string, UnityEngine.Object> listed = new Dictionary<string, UnityEngine.Object>();
 		int examinable = 0;
 		int other = 0;
 
@@ -186,8 +190,14 @@ public class Host
 				if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && typeof(UnityEngine.Object).IsAssignableFrom(type.GetGenericArguments()[0]))
 				{
 					IList list = (IList)(value ?? Activator.CreateInstance(type));
+					// Two scripts of a room with a list of one name share its objects (2_5 mStoneMsg, 2_2 mUpDollObj).
 					for (int n = list.Count; n < ListLength; n++)
-						list.Add(Placeholder(map, field.Name + "_" + n, type.GetGenericArguments()[0], scripts, tileObject, nextExaminable, tiles, tileObjects));
+					{
+						string name = type.GetGenericArguments()[0].Name + " " + field.Name + "_" + n;
+						if (!listed.ContainsKey(name))
+							listed[name] = Placeholder(map, field.Name + "_" + n, type.GetGenericArguments()[0], scripts, tileObject, nextExaminable, tiles, tileObjects);
+						list.Add(listed[name]);
+					}
 					field.SetValue(script, list);
 				}
 				else if (value == null && typeof(UnityEngine.Object).IsAssignableFrom(type) && !SpawnFields.Contains(field.Name))
@@ -249,16 +259,6 @@ public class Host
 			}
 			return obj;
 		}
-		if (_type == typeof(GameObject) && field.StartsWith("mTile_"))
-		{
-			GameObject tile = _tileObject(_name);
-			if (tile.GetComponent<csTileInfo>() == null)
-			{
-				tile.AddComponent<csTileInfo>();
-				tile.AddComponent<csItemHaveEvent>();
-			}
-			return tile;
-		}
 		if (TileTypes.Contains(_type))
 		{
 			GameObject tile;
@@ -292,6 +292,12 @@ public class Host
 		{
 			placeholder.AddComponent<Animator>();
 			placeholder.SetActiveQuiet(false);
+			// An object a scene puts on or near tile X, Y; csTileMap_1_12_Controller reads the tile's parts from one.
+			if (field.StartsWith("mTile_"))
+			{
+				placeholder.AddComponent<csTileInfo>();
+				placeholder.AddComponent<csItemHaveEvent>();
+			}
 			return placeholder;
 		}
 		if (_type != typeof(Animator))
@@ -448,8 +454,10 @@ public class Host
 				else
 				{
 					Input.mousePosition = new Vector3(seconds, y, 0f);
-					if (!mPlay.PressChess())
-						mOut.WriteLine("nothing to touch");
+					// The board's button lies over its cells: not over its edges, nor a line between two rows, where no cell holds the touch.
+					Vector3 at = mPlay.mUiCamera.ScreenToWorldPoint(Input.mousePosition);
+					if (Math.Abs(at.x) >= 1f || Math.Abs(at.y - 10f) >= 1f || at.y * 4f == (float)Math.Floor(at.y * 4f) || !mPlay.PressChess())
+						mOut.WriteLine("nothing to touch there");
 				}
 				Step(2 * Frame);
 				break;
@@ -468,8 +476,8 @@ public class Host
 				mOut.WriteLine("room " + mPlay.mMapName + ", hero at " + mHero.mCurrentIndex + ": " + string.Join(", ", GridObjects().Select(g => g.name + " " + mHero.mTileController.GetIndex(g.transform.position))));
 				break;
 			case "room":
-				if (words.Length < 2 || !Regex.IsMatch(words[1], @"^\d+_\d+$"))
-					mOut.WriteLine("room F_R");
+				if (words.Length < 2 || !Regex.IsMatch(words[1], @"^(\d+_\d+|Stair)$"))
+					mOut.WriteLine("room F_R, or room Stair");
 				else if (!mHero.CanControl())
 					mOut.WriteLine(Refusal());
 				else
@@ -501,7 +509,7 @@ public class Host
 				mEnded = true;
 				break;
 			default:
-				mOut.WriteLine("commands: tap, pick N, up/down/left/right [N], act NAME, use NAME ITEM, touch X Y, wait S, items, look, room F_R, trigger TAG, save, quit");
+				mOut.WriteLine("commands: tap, pick N, up/down/left/right [N], act NAME, use NAME ITEM, touch X Y, wait S, items, look, room F_R|Stair, trigger TAG, save, quit");
 				break;
 		}
 		return !mEnded;

@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// A chaser. Once enabled it stands on mStartPosition and steps one tile every mStepTime seconds toward the
 /// hero that its csMonsterDirection follows; mCharFollowStop or the hero's death halts it. Reaching the hero's
-/// tile is a catch.
+/// tile, or the hero reaching its own, is a catch once its first step time has passed, so a hero who moves off
+/// the tile it appears on is chased.
 /// </summary>
 public class csMonsterNav : MonoBehaviour
 {
@@ -15,6 +16,7 @@ public class csMonsterNav : MonoBehaviour
 	private bool mPlaced;
 	private Vector2 mIndex;
 	private float mWait;
+	private float mTime;
 
 	void Update()
 	{
@@ -31,6 +33,7 @@ public class csMonsterNav : MonoBehaviour
 		csCharacterController player = direction.mPlayerObject.GetComponent<csCharacterController>();
 		if (player.mIsDie)
 			return;
+		mTime += Time.deltaTime;
 		if (mIndex != player.mCurrentIndex)
 		{
 			mWait -= Time.deltaTime;
@@ -45,7 +48,7 @@ public class csMonsterNav : MonoBehaviour
 				mIndex.y += System.Math.Sign(dy);
 			transform.position = mTileController.GetPosition(mIndex);
 		}
-		if (mIndex == player.mCurrentIndex)
+		if (mIndex == player.mCurrentIndex && mTime >= mStepTime)
 			direction.Catch();
 	}
 }

@@ -5,7 +5,8 @@ using System.Collections.Generic;
 /// <summary>
 /// The play scene's hub: popups and their callbacks, the black cover, the keypad, the timer, the ending
 /// labels, the chess board and the lamp store, and the room on show under mMapContainer. One popup shows at
-/// a time; one asked for while another is up waits its turn. Closing a popup sends its tag to its listener.
+/// a time; one asked for while another is up waits its turn. Closing a popup shows the keypad again while it is
+/// enabled and then sends its tag to its listener.
 /// </summary>
 public class csPlayGameController : MonoBehaviour
 {
@@ -238,6 +239,9 @@ public class csPlayGameController : MonoBehaviour
 	{
 		Popup popup = mPopups[0];
 		mPopups.RemoveAt(0);
+		// The keypad comes back with the close while it is enabled; the listener may hide it again.
+		if (mKeyPadEnabled)
+			ShowKeyPad();
 		if (popup.mListener != null)
 			popup.mListener.Listener(popup.mTag, _info);
 		if (mPopups.Count > 0 && !mPopups[0].mShown)

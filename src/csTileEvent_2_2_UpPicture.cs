@@ -95,7 +95,6 @@ public class csTileEvent_2_2_UpPicture : csEventObjectBase
         else if (_tag == "Pr_CharMsg_2")
         {
             mPlayController.SettingEnableKeyPad(true);
-            mPlayController.ShowKeyPad();
             mPlayController.ShowCharacterMessagePopup(LO.String("text_2_2_40"), "ui_gameplay_priscilla2_basic", this, "Not");
             mInfoController.SetStringData("Map_2_2_Hide_Character", "Y");//프리시아 캐릭터 숨기기
         }

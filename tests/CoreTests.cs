@@ -87,6 +87,32 @@ public class CoreTests
 	}
 
 	[Fact]
+	public void ClosingAPopupBringsTheKeypadBackBeforeItsListenerHears()
+	{
+		using (Play play = Play.Saved("Demian", "2_1"))
+		{
+			// The rat scene's listener hides the keypad again as its first popup closes.
+			Assert.Contains("the keypad is off", play.Run("tap", "up"));
+			play.Run("trigger Rat_Move_1_End", "wait 1", "tap", "wait 1.5", "trigger Rat_Move_1_End", "tap");
+			Assert.Contains("Hero at (5, 4) facing UP", play.Run("up"));
+		}
+	}
+
+	[Fact]
+	public void AChaserAppearingOnTheHerosTileCatchesHimOnlyIfHeStays()
+	{
+		using (Play play = Play.Saved("Demian", "2_5", "Map_2_3_FollowMonster"))
+		{
+			play.Run("room 2_6");
+			string away = play.Run("down", "wait 0.2");
+			Assert.Contains("Hero at (5, 6) facing DOWN", away);
+			Assert.DoesNotContain("catches", away);
+		}
+		using (Play play = Play.Saved("Demian", "2_5", "Map_2_3_FollowMonster"))
+			Assert.Contains("DemianRatDollBase catches Hero", play.Run("room 2_6", "wait 1"));
+	}
+
+	[Fact]
 	public void ASoundAlreadyPlayingIsSkipped()
 	{
 		using (Play play = new Play("Demian", "tap", "tap", "room 1_2", "act Door", "tap"))

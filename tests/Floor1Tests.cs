@@ -372,7 +372,7 @@ public class Floor1Tests
 			Assert.Contains("CenterMessage: text_1_4_14", play.Screen);
 		using (Play play = At("Demian", "1_5", "Map_1_4_Puzzle_Success=Y sec:Demian_EndingBox_2=Y"))
 		{
-			Assert.Contains("mTile_5_7_Info hidden", play.Screen);
+			Assert.Contains("mTile_6_7_ShowObj shown", play.Screen);
 			Assert.Contains("mOpenBox_1 shown", play.Screen);
 		}
 		using (Play play = At("Priscilla", "1_6", "Get_item_1_6_white_rose=Y Use_item_1_1_doll=Y"))

@@ -152,7 +152,7 @@ public class Floor2Tests
 		{
 			Has(play.Screen, "CenterMessage: text_2_1_16");
 			Has(play.Run("tap"), "TimerUI: 10");
-			Has(play.Run("wait 10.1"), "TimerUI hidden", "KeyPad hidden", "sound sound_2_11_footsteps", "DemianDadBase catches Hero");
+			Has(play.Run("wait 11"), "TimerUI hidden", "KeyPad hidden", "sound sound_2_11_footsteps", "DemianDadBase catches Hero");
 		}
 	}
 
@@ -342,9 +342,12 @@ public class Floor2Tests
 			Has(play.Run("act Chess"), "sound sound_2_21_chess", "MessagePopup: text_2_4_11");
 			Has(play.Run("tap", "use Chess item_2_1_white_king"), "KeyPad hidden", "ItemBar: -item_2_1_white_king", "MessagePopup: text_2_4_12");
 			Has(play.Run("tap"), "Chess shown");
+			// A touch off the board's cells (its edge, a line between rows) presses nothing.
+			Assert.Equal("nothing to touch there\nnothing to touch there\n", play.Run("touch 400 0", "touch 350 400"));
 			Has(play.Run("touch 350 550"), "sound sound_2_22_chess2", "Chess: king at (-0.1125, 10.3625, 0)");
 			Has(play.Run("wait 1"), "sound sound_0_17_door_lock_open", "Chess hidden", "MessagePopup: sys_event_open2");
 			Assert.Equal("Y", play.Info.GetStringData("Success_Chess"));
+			Has(play.Run("tap", "down"), "Hero at (4, 3) facing DOWN");
 		}
 	}
 
@@ -402,6 +405,8 @@ public class Floor2Tests
 			Has(play.Run("tap", "pick 0"), "mOpenEmptyObj shown", "ItemBar: +item_2_1_magic_marble", "mGrayStoneObj_0 shown");
 			Has(play.Run("act Box"), "MessagePopup: text_2_5_9");
 			Has(play.Run("tap", "act mStoneMsg_0"), "MessagePopup: text_2_5_7");
+			// The room restores the same stone messages on re-entry.
+			Has(play.Run("tap", "room 2_5", "act mStoneMsg_0"), "MessagePopup: text_2_5_7");
 			// The marble went through the record dial of 2_1.
 			play.Info.SetStringData("Use_item_2_1_magic_marble", "Y");
 			Has(play.Run("tap", "use Box item_2_1_magic_marble"), "mCloseObj shown", "ItemBar: -item_2_1_magic_marble", "mBlackStoneObj shown", "mRedStoneObj shown");
@@ -648,5 +653,14 @@ public class Floor2Tests
 			Has(play.Screen, "music BGM_floor2_vanturus_horror_game_menu");
 		using (Play play = At("Priscilla", "2_11"))
 			Has(play.Screen, "music BGM_floor_2");
+	}
+
+	//==================================================================================
+	// The stairs
+	[Fact]
+	public void TheStairsPlayTheirMusic()
+	{
+		using (Play play = At("Demian", "2_11"))
+			Has(play.Run("room Stair"), "room Stair\nmusic BGS_Stair_dark");
 	}
 }

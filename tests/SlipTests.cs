@@ -113,9 +113,10 @@ public class SlipTests
 			Assert.Contains("KeyPad hidden", hide);
 			string scene = play.Run("tap", "wait 1", "tap", "tap", "wait 1");
 			Assert.Contains("sound sound_3_103_door_slam", scene);
-			Assert.Contains("KeyPad shown\nMessagePopup: (ui_gameplay_priscilla2_basic) text_2_2_40", scene);
+			Assert.DoesNotContain("KeyPad shown", scene);
+			Assert.Contains("MessagePopup: (ui_gameplay_priscilla2_basic) text_2_2_40", scene);
 			string after = play.Run("tap", "down");
-			Assert.Contains("Hero at (6, 3) facing DOWN", after);
+			Assert.Contains("KeyPad shown\nHero at (6, 3) facing DOWN", after);
 			Assert.DoesNotContain("the keypad is off", after);
 		}
 	}
