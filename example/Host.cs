@@ -118,7 +118,7 @@ public class Host
 		csTileController tiles = map.AddComponent<csTileController>();
 		List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 		Dictionary<Vector2, GameObject> tileObjects = new Dictionary<Vector2, GameObject>();
-		Dictionary<string, UnityEngine.Object> listed = new Dictionary<string, UnityEngine.Object>();
+		Dictionary<(Type, string), UnityEngine.Object> listed = new Dictionary<(Type, string), UnityEngine.Object>();
 		int examinable = 0;
 		int other = 0;
 
@@ -193,10 +193,10 @@ public class Host
 					// Two scripts of a room with a list of one name share its objects (2_5 mStoneMsg, 2_2 mUpDollObj).
 					for (int n = list.Count; n < ListLength; n++)
 					{
-						string name = type.GetGenericArguments()[0].Name + " " + field.Name + "_" + n;
-						if (!listed.ContainsKey(name))
-							listed[name] = Placeholder(map, field.Name + "_" + n, type.GetGenericArguments()[0], scripts, tileObject, nextExaminable, tiles, tileObjects);
-						list.Add(listed[name]);
+						var key = (type, field.Name + "_" + n);
+						if (!listed.ContainsKey(key))
+							listed[key] = Placeholder(map, key.Item2, type.GetGenericArguments()[0], scripts, tileObject, nextExaminable, tiles, tileObjects);
+						list.Add(listed[key]);
 					}
 					field.SetValue(script, list);
 				}
