@@ -63,9 +63,9 @@ public class csTileEvent_2_4_Chess : csEventObjectBase
         {
             csBGMManager.PlayEffect("sound_2_22_chess2");
 
-            Touch _touch = Input.GetTouch(0);
             mMousePos = mPlayController.mUiCamera.ScreenToWorldPoint(Input.mousePosition);
-            mMousePos = mPlayController.mUiCamera.ScreenToWorldPoint((Vector3)_touch.position);
+            if (Input.touchCount > 0)
+                mMousePos = mPlayController.mUiCamera.ScreenToWorldPoint((Vector3)Input.GetTouch(0).position);
             Vector3 _changePos = RePosition(mMousePos);
             mMousePos = new Vector3(mMousePos.x, mMousePos.y + 0.05f, mMousePos.z);
 

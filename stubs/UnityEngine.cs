@@ -646,6 +646,8 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition;
+		// The host's screen is a touch screen: its one touch stands at mousePosition.
+		public static int touchCount = 1;
 		public static int screenWidth = 800;
 		public static int screenHeight = 800;
 
