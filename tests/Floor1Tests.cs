@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>The jobs of floor 0 (the tutorial) and floor 1, played through the start program.</summary>
+/// <summary>What floor 0 (the tutorial) and floor 1 offer the player, played through the start program.</summary>
 public class Floor1Tests
 {
 	/// <summary>A new game of _hero that goes on in room _room at tile (5,5) with the flags "KEY=V ..." set

@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-// Floor 2 (rooms 2_1 .. 2_11): one test per job the room scripts, tile events, chases and traps offer.
+// Floor 2 (rooms 2_1 .. 2_11): what its room scripts, tile events, chases and traps offer the player.
 public class Floor2Tests
 {
 	/// <summary>A save of _hero in _room at tile (5,5) with the flags set to "Y" and one of each item, continued.</summary>

@@ -1,7 +1,7 @@
 using Xunit;
 
-/// <summary>Issue 7: the jobs of the eight scripts whose plain slips were mended.</summary>
-public class SlipTests
+/// <summary>Faults once found in eight room scripts, each played through the start program.</summary>
+public class RegressionTests
 {
 	/// <summary>A saved game of _hero standing in _room at tile (5, 5), with each flag of _flags set to "Y".</summary>
 	static Play InRoom(string _hero, string _room, params string[] _flags)
