@@ -19,12 +19,12 @@ public class csTileEvent_2_3_Bird : csEventObjectBase
                 string check_key = mInfoController.GetStringData("Map_3_Pyramid_State");
                 if (check_key != "Y")
                 {
-                    string check_key1 = mInfoController.GetStringData("Use_item_2_5_red_apple");
+                    string check_use_red_apple = mInfoController.GetStringData("Use_item_2_5_red_apple");
 
-                    if (check_key1 == "Y")
+                    if (check_use_red_apple == "Y")
                     {
-                        string check_key2 = mInfoController.GetStringData("Use_MAp_2_3_item_2_3_red_stone");
-                        if (check_key2 == "Y")
+                        string check_map_2_3_red_stone = mInfoController.GetStringData("Use_MAp_2_3_item_2_3_red_stone");
+                        if (check_map_2_3_red_stone == "Y")
                         {
                             mPlayController.ShowMessagePopup(LO.String("text_2_3_2"), this, "AskDie");
                         }
@@ -40,8 +40,8 @@ public class csTileEvent_2_3_Bird : csEventObjectBase
                 }
                 else
                 {
-                    string check_key2 = mInfoController.GetStringData("Map_2_3_Bird_Pyramid_Item_Get");
-                    if (check_key2 != "Y")
+                    string check_pyramid_item_get = mInfoController.GetStringData("Map_2_3_Bird_Pyramid_Item_Get");
+                    if (check_pyramid_item_get != "Y")
                     {
                         mPlayController.ShowMessagePopup(LO.String("text_2_3_4"), this, "AskGet");
                     }
@@ -49,8 +49,8 @@ public class csTileEvent_2_3_Bird : csEventObjectBase
 			}
 			else if(mCharType == "Priscilla")
 			{
-                string check_key2 = mInfoController.GetStringData("Use_item_2_2_glove");
-                if (check_key2 != "Y")
+                string check_use_glove = mInfoController.GetStringData("Use_item_2_2_glove");
+                if (check_use_glove != "Y")
                 {
                     mPlayController.ShowMessagePopup(LO.String("text_2_3_7"), this, "Not");
                 }
@@ -97,8 +97,8 @@ public class csTileEvent_2_3_Bird : csEventObjectBase
                 }
                 else if (check_key == "item_2_3_red_stone")
                 {
-                    string check_key1 = mInfoController.GetStringData("Use_Map_2_5_item_2_3_red_stone");
-                    if (check_key1 == "Y")
+                    string check_map_2_5_red_stone = mInfoController.GetStringData("Use_Map_2_5_item_2_3_red_stone");
+                    if (check_map_2_5_red_stone == "Y")
                     {
                         csBGMManager.PlayEffect("sound_2_83_breaking");
 
@@ -126,8 +126,8 @@ public class csTileEvent_2_3_Bird : csEventObjectBase
                 }
                 else if (check_key == "item_2_4_bucket")
                 {
-                    string check_key1 = mInfoController.GetStringData("Use_item_2_2_glove");
-                    if (check_key1 == "Y")
+                    string check_use_glove = mInfoController.GetStringData("Use_item_2_2_glove");
+                    if (check_use_glove == "Y")
                     {
                         csBGMManager.PlayEffect("sound_2_19_jamius_potiondrinklong");
                         
