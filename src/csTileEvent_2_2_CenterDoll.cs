@@ -43,13 +43,13 @@ public class csTileEvent_2_2_CenterDoll : csEventObjectBase
                 }
                 else if(TempData == "Y")
                 {
-                    string TempData2 = mInfoController.GetStringData("Get_item_2_2_machete");
+                    string TempGetMachete = mInfoController.GetStringData("Get_item_2_2_machete");
 
-                    if (TempData2 != "Y")
+                    if (TempGetMachete != "Y")
                     {
                         mPlayController.ShowMessagePopup(LO.String("text_2_2_17"), this, "Not");
                     }
-                    else if(TempData2 == "Y")
+                    else if(TempGetMachete == "Y")
                     {
                         mPlayController.ShowMessagePopup(LO.String("text_2_2_30"), this, "Not");
                     }
@@ -62,9 +62,9 @@ public class csTileEvent_2_2_CenterDoll : csEventObjectBase
                 if(TempData != "Y")
                 {
                     // Priscilla can take the glove only once the hide-character flag is set.
-                    string TempData_2 = mInfoController.GetStringData("Map_2_2_Hide_Character");
+                    string TempHideCharacter = mInfoController.GetStringData("Map_2_2_Hide_Character");
 
-                    if(TempData_2 == "Y")
+                    if(TempHideCharacter == "Y")
                     {
                         mPlayController.ShowMessagePopup(LO.String("text_2_2_41"), this, "Pr_AskGet");
                     }
@@ -135,19 +135,19 @@ public class csTileEvent_2_2_CenterDoll : csEventObjectBase
 
                 // RESULT is the index picked in SelectGame. int.Parse throws if it is not a
                 // number.
-                string TempResult2 = Game(int.Parse(TempResult), TempInt);
+                string TempGameText = Game(int.Parse(TempResult), TempInt);
 
                 // The popup shows the raw "X VS Y" text returned by Game, not a text key.
-                mPlayController.ShowMessagePopup(TempResult2, this, "GameEnd");
+                mPlayController.ShowMessagePopup(TempGameText, this, "GameEnd");
             }
             else
             {
                 // Later rounds draw each hand with equal odds of 1 in 3.
                 int TempInt = Random.RandomRange(0, 3);
 
-                string TempResult2 = Game(int.Parse(TempResult), TempInt);
+                string TempGameText = Game(int.Parse(TempResult), TempInt);
 
-                mPlayController.ShowMessagePopup(TempResult2, this, "GameEnd");                
+                mPlayController.ShowMessagePopup(TempGameText, this, "GameEnd");                
             }
         }
         else if(_tag == "GameEnd")
