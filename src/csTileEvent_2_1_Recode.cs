@@ -34,13 +34,13 @@ public class csTileEvent_2_1_Recode : csEventObjectBase
                 {
                     csBGMManager.PlayEffect("sound_2_02_stone_on_stone");
 
-                    string TempData2 = mInfoController.GetStringData("Use_item_2_1_magic_marble");
+                    string TempUseMarble = mInfoController.GetStringData("Use_item_2_1_magic_marble");
 
-                    if(TempData2 != "Y")
+                    if(TempUseMarble != "Y")
                     {
                         mPlayController.ShowMessagePopup(LO.String("text_2_1_5"), this, "Not");
                     }
-                    else if(TempData2 == "Y")
+                    else if(TempUseMarble == "Y")
                     {
                         // Opens the dial menu by calling this Listener directly.
                         Listener("AskRecodeRotation");
@@ -48,13 +48,13 @@ public class csTileEvent_2_1_Recode : csEventObjectBase
                 }
                 else
                 {
-                    string TempData2 = mInfoController.GetStringData("Map_2_2_Donw_Doll_Anim_2");
+                    string TempDownDollAnim2 = mInfoController.GetStringData("Map_2_2_Donw_Doll_Anim_2");
 
-                    if(TempData2 == "Y")
+                    if(TempDownDollAnim2 == "Y")
                     {
-                        string TempData3 = mInfoController.GetStringData("Get_item_2_1_magic_marble");
+                        string TempGetMarble = mInfoController.GetStringData("Get_item_2_1_magic_marble");
 
-                        if(TempData3 != "Y")
+                        if(TempGetMarble != "Y")
                         {
                             csBGMManager.PlayEffect("sound_2_42_pick_up_set_down");
 
