@@ -8,8 +8,8 @@ public class csTileEvent_1_3_UpDoor : csEventObjectBase {
 
         if ( _tag == "ACTION" ){
             if ( mCharType == "Demian" ){
-                string item_1_1_door1_key = this.mInfoController.GetStringData( "Use_item_1_1_room4_key" );
-                if ( item_1_1_door1_key != "Y" ){    
+                string item_1_1_room4_key = this.mInfoController.GetStringData( "Use_item_1_1_room4_key" );
+                if ( item_1_1_room4_key != "Y" ){    
                     csBGMManager.PlayEffect( "sound_0_100_whisper" );
                     this.mPlayController.ShowMessagePopup( LO.String( "text_1_3_6" ), this, "DemianMsg" );
                 }    
