@@ -24,8 +24,8 @@ public class csTileEvent_2_2_UpPicture : csEventObjectBase
             }
             else if (mCharType == "Priscilla")
             {
-                string Get_Chase = mInfoController.GetStringData("Map_2_2_Hide_Character");
-                if (Get_Chase != "Y")
+                string Hide_Character = mInfoController.GetStringData("Map_2_2_Hide_Character");
+                if (Hide_Character != "Y")
                 {
                     csBGMManager.PlayEffect("sound_1_31_frame");
 
