@@ -16,9 +16,9 @@ public class csTileEVent_3_3_Bandage : csEventObjectBase
 		if (_tag == "ACTION")
 		{
 			csBGMManager.PlayEffect("sound_3_97_bandage");
-			string bParsed = mInfoController.GetStringData("Map_3_3_BloodEffect");
+			string vBloodEffect = mInfoController.GetStringData("Map_3_3_BloodEffect");
 
-			if(bParsed != "Y")
+			if(vBloodEffect != "Y")
 			{
 				mPlayController.ShowMessagePopup(LO.String("text_3_3_9"), this, "Blood");
 			}
