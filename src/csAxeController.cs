@@ -25,9 +25,9 @@ public class csAxeController : MonoBehaviour
 	private void Start()
 	{
 		// Needs an object named "PlayGameController" in the scene at Start.
-		GameObject guObj = GameObject.Find("PlayGameController");
+		GameObject playObject = GameObject.Find("PlayGameController");
 		
-		mCharController = guObj.GetComponent<csPlayGameController>().mPlayerObject.GetComponent<csCharacterController>();
+		mCharController = playObject.GetComponent<csPlayGameController>().mPlayerObject.GetComponent<csCharacterController>();
 	}
 	//==================================================================================
 	private void Update()
