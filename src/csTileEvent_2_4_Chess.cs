@@ -65,7 +65,7 @@ public class csTileEvent_2_4_Chess : csEventObjectBase
 
             mMousePos = mPlayController.mUiCamera.ScreenToWorldPoint(Input.mousePosition);
             if (Input.touchCount > 0)
-                mMousePos = mPlayController.mUiCamera.ScreenToWorldPoint((Vector3)Input.GetTouch(0).position);
+                mMousePos = mPlayController.mUiCamera.ScreenToWorldPoint(Input.GetTouch(0).position);
             Vector3 _changePos = RePosition(mMousePos);
             mMousePos = new Vector3(mMousePos.x, mMousePos.y + 0.05f, mMousePos.z);
 
