@@ -19,17 +19,17 @@ public class csTileEvent_2_5_Box : csEventObjectBase
 		if (_tag == "ACTION")
         {
             string check_key = mInfoController.GetStringData("Use_Map_2_5_item_2_2_black_stone");
-            string check_key1 = mInfoController.GetStringData("Use_Map_2_5_item_2_3_red_stone");
+            string check_red_stone = mInfoController.GetStringData("Use_Map_2_5_item_2_3_red_stone");
 
-            if (check_key == "Y" && check_key1 == "Y")
+            if (check_key == "Y" && check_red_stone == "Y")
             {
-                string check_key2 = mInfoController.GetStringData("Get_Map_2_5_item_2_1_magic_marble");
+                string check_get_map_marble = mInfoController.GetStringData("Get_Map_2_5_item_2_1_magic_marble");
 
-                if(check_key2 == "Y")
+                if(check_get_map_marble == "Y")
                 {
-                    string check_key3 = mInfoController.GetStringData("Use_Map_2_5_item_2_1_magic_marble");
+                    string check_use_map_marble = mInfoController.GetStringData("Use_Map_2_5_item_2_1_magic_marble");
                     
-                    if(check_key3 == "Y")
+                    if(check_use_map_marble == "Y")
                     {
                         csBGMManager.PlayEffect("sound_2_33_box_lock");
                         mPlayController.ShowMessagePopup(LO.SysString("sys_event_close1"), this, "Not");
@@ -92,8 +92,8 @@ public class csTileEvent_2_5_Box : csEventObjectBase
 
             if (check_key == "item_2_1_magic_marble")
             {
-                string check_key1 = mInfoController.GetStringData("Use_item_2_1_magic_marble");
-                if (check_key1 == "Y")
+                string check_use_marble = mInfoController.GetStringData("Use_item_2_1_magic_marble");
+                if (check_use_marble == "Y")
                 {
                     csBGMManager.PlayEffect("sound_2_25_close_box");
 

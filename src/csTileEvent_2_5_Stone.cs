@@ -21,11 +21,11 @@ public class csTileEvent_2_5_Stone : csEventObjectBase
             string check_key = mInfoController.GetStringData("Get_Map_2_5_item_2_1_magic_marble");
             if (check_key == "Y")
             {
-                string check_key1 = mInfoController.GetStringData("Use_Map_2_5_item_2_1_magic_marble");
-                if (check_key1 == "Y" )
+                string check_use_map_marble = mInfoController.GetStringData("Use_Map_2_5_item_2_1_magic_marble");
+                if (check_use_map_marble == "Y" )
                 {
-                    string check_key2 = mInfoController.GetStringData("Get_Map_2_5_" + mItemKey);
-                    if (check_key2 != "Y")
+                    string check_get_stone = mInfoController.GetStringData("Get_Map_2_5_" + mItemKey);
+                    if (check_get_stone != "Y")
                     {
                         csBGMManager.PlayEffect("sound_2_42_pick_up_set_down");
 
@@ -64,9 +64,9 @@ public class csTileEvent_2_5_Stone : csEventObjectBase
     private void CheckSetStone()
     {
         string check_key = mInfoController.GetStringData("Use_Map_2_5_item_2_2_black_stone");
-        string check_key1 = mInfoController.GetStringData("Use_Map_2_5_item_2_3_red_stone");
+        string check_red_stone = mInfoController.GetStringData("Use_Map_2_5_item_2_3_red_stone");
 
-        if (check_key == "Y" && check_key1 == "Y")
+        if (check_key == "Y" && check_red_stone == "Y")
         {
             csBGMManager.PlayEffect("sound_1_53_box_open2");
 
