@@ -23,9 +23,9 @@ public class csTileEvent_3_2_Pyramid : csEventObjectBase
 			csBGMManager.PlayEffect("sound_3_04_magic4");
 			if(mCharType == "Demian")
 			{
-				string bParsed = mInfoController.GetStringData("Map_3_3_Animation");
+				string animationState = mInfoController.GetStringData("Map_3_3_Animation");
 				
-				if(bParsed != "Y")
+				if(animationState != "Y")
 				{
 					mPlayController.ShowMessagePopup(LO.String("text_3_2_7"), this, "Not");
 				}
@@ -33,8 +33,8 @@ public class csTileEvent_3_2_Pyramid : csEventObjectBase
 				{
 					// The flag name is "Use_" plus mItemKey, the same key the ITEMUSE branch
 					// writes.
-					string bUse = mInfoController.GetStringData("Use_" + mItemKey);
-					if(bUse != "Y")
+					string useItem = mInfoController.GetStringData("Use_" + mItemKey);
+					if(useItem != "Y")
 					{
 						mPlayController.ShowMessagePopup(LO.String(mMsg), this, "Not");
 					}
@@ -51,8 +51,8 @@ public class csTileEvent_3_2_Pyramid : csEventObjectBase
 		}
 		else if(_tag == "ITEMUSE")
 		{
-			string bItem = _info["ITEM"];
-			if( bItem == mItemKey )
+			string itemKey = _info["ITEM"];
+			if( itemKey == mItemKey )
 			{
 				csBGMManager.PlayEffect("sound_3_03_magic3");
 				mShowObj.SetActive(true);
@@ -72,15 +72,15 @@ public class csTileEvent_3_2_Pyramid : csEventObjectBase
 	/// </summary>
 	private void CheckItemKey()
 	{
-		string bSet = mInfoController.GetStringData("PyramidMsgState");
+		string pyramidMsgState = mInfoController.GetStringData("PyramidMsgState");
 		
-		if(bSet != "Y")
+		if(pyramidMsgState != "Y")
 		{
-			string bUseJack = mInfoController.GetStringData("Use_item_3_5_king_piece");
-			string bUseQueen = mInfoController.GetStringData("Use_item_3_6_queen_piece");
-			string bUseKing = mInfoController.GetStringData("Use_item_3_1_jack_piece");
+			string useKingPiece = mInfoController.GetStringData("Use_item_3_5_king_piece");
+			string useQueenPiece = mInfoController.GetStringData("Use_item_3_6_queen_piece");
+			string useJackPiece = mInfoController.GetStringData("Use_item_3_1_jack_piece");
 			
-			if(bUseKing == "Y" && bUseQueen == "Y" && bUseJack == "Y")
+			if(useJackPiece == "Y" && useQueenPiece == "Y" && useKingPiece == "Y")
 			{
 				csBGMManager.PlayEffect("sound_0_17_door_lock_open");
 				mPlayController.ShowMessagePopup(LO.SysString("sys_event_open2"), this, "Not");
