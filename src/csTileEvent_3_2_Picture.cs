@@ -27,9 +27,9 @@ public class csTileEvent_3_2_Picture : csEventObjectBase
 			}
 			else if(mCharType == "Priscilla")
 			{
-				string bParsed = mInfoController.GetStringData("Get_item_3_2_girl_picture");
+				string getGirlPicture = mInfoController.GetStringData("Get_item_3_2_girl_picture");
 
-				if(bParsed != "Y")
+				if(getGirlPicture != "Y")
 				{
 					mPlayController.ShowCharacterMessagePopup(LO.String("text_3_2_18"), 
 					                                          "ui_gameplay_priscilla2_basic",

@@ -15,9 +15,9 @@ public class csTileEvent_3_3_Bed : csEventObjectBase
 			csBGMManager.PlayEffect("sound_1_69_bed");
 			if(mCharType == "Demian")
 			{
-				string bParsed = mInfoController.GetStringData("Map_3_3_Animation");
+				string animationState = mInfoController.GetStringData("Map_3_3_Animation");
 				
-				if(bParsed == "Y")
+				if(animationState == "Y")
 				{
 					mPlayController.ShowMessagePopup(LO.String("text_3_3_18"), this, "Not");
 				}
@@ -28,9 +28,9 @@ public class csTileEvent_3_3_Bed : csEventObjectBase
 			}
 			else if(mCharType == "Priscilla")
 			{
-				string bParsed = mInfoController.GetStringData("Get_item_3_3_Key_E");
+				string getKeyE = mInfoController.GetStringData("Get_item_3_3_Key_E");
 				
-				if(bParsed != "Y")
+				if(getKeyE != "Y")
 				{
 					mPlayController.ShowMessagePopup(LO.SysString("sys_event_what"), this, "AskCon");
 				}
@@ -52,8 +52,8 @@ public class csTileEvent_3_3_Bed : csEventObjectBase
 		{
 			// "0" is the first list entry, the confirmation. Any other result ends the chain with
 			// nothing shown.
-			string bParsed = _info["RESULT"];
-			if(bParsed == "0")
+			string result = _info["RESULT"];
+			if(result == "0")
 			{
 				mPlayController.ShowMessagePopup(LO.String("text_3_3_19"), this, "AskGet");
 			}
@@ -68,9 +68,9 @@ public class csTileEvent_3_3_Bed : csEventObjectBase
 		}
 		else if(_tag == "GetItem")
 		{
-			string bParsed = _info["RESULT"];
+			string result = _info["RESULT"];
 			
-			if(bParsed == "0")
+			if(result == "0")
 			{
 				mInfoController.AddItemCount("item_3_3_Key_E", "1");
 				// The Get flag switches Priscilla's examine to text_3_3_14, so the chain is not

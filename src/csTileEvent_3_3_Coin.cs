@@ -13,9 +13,9 @@ public class csTileEvent_3_3_Coin : csEventObjectBase
 			// follows only while the coin is uncollected.
 			if(mCharType == "Demian")
 			{
-				string bParsed = mInfoController.GetStringData("Get_item_3_3_coin");
+				string getCoin = mInfoController.GetStringData("Get_item_3_3_coin");
 				
-				if(bParsed != "Y")
+				if(getCoin != "Y")
 				{
 					mPlayController.ShowCenterMessageSingle(LO.String("text_3_3_3"), this, "What", string.Empty);
 				}
@@ -45,9 +45,9 @@ public class csTileEvent_3_3_Coin : csEventObjectBase
 		{
 			// "0" selects sys_event_item_get. Declining leaves the flag unset, so the offer comes
 			// back on the next examine.
-			string bParsed = _info["RESULT"];
+			string result = _info["RESULT"];
 			
-			if(bParsed == "0")
+			if(result == "0")
 			{
 				mInfoController.AddItemCount("item_3_3_coin", "1");
 				mInfoController.SetStringData("Get_item_3_3_coin", "Y");

@@ -13,9 +13,9 @@ public class csTileEvent_3_3_Mirror : csEventObjectBase
 			if(mCharType == "Demian")
 			{
 				csBGMManager.PlayEffect("sound_3_98_Vanity");
-				string bParsed = mInfoController.GetStringData("BrokenMirrorState");
+				string brokenMirrorState = mInfoController.GetStringData("BrokenMirrorState");
 				
-				if(bParsed != "Y")
+				if(brokenMirrorState != "Y")
 				{
 					mPlayController.ShowMessagePopup(LO.String("text_3_3_1"), this, "SetString");
 				}

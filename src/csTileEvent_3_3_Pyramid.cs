@@ -14,16 +14,16 @@ public class csTileEvent_3_3_Pyramid : csEventObjectBase
 			// not the king piece is placed.
 			if(mCharType == "Demian")
 			{
-				string bParsed = mInfoController.GetStringData("Map_3_3_Animation");
+				string animationState = mInfoController.GetStringData("Map_3_3_Animation");
 				
-				if(bParsed != "Y")
+				if(animationState != "Y")
 				{
 					mPlayController.ShowMessagePopup(LO.String("text_3_2_7"), this, "Not");
 				}
 				else
 				{
-					string bUse = mInfoController.GetStringData("Use_item_3_5_king_piece");
-					if(bUse != "Y")
+					string useKingPiece = mInfoController.GetStringData("Use_item_3_5_king_piece");
+					if(useKingPiece != "Y")
 					{
 						mPlayController.ShowMessagePopup(LO.String("text_3_3_13"), this, "Not");
 					}
@@ -40,10 +40,10 @@ public class csTileEvent_3_3_Pyramid : csEventObjectBase
 		}
 		else if(_tag == "ITEMUSE")
 		{
-			string bItem = _info["ITEM"];
+			string itemKey = _info["ITEM"];
 			// The item is fixed to the king piece, and other items are ignored with no message.
 			// The Use flag set here is one of those csTileEvent_3_2_Pyramid checks.
-			if( bItem == "item_3_5_king_piece" )
+			if( itemKey == "item_3_5_king_piece" )
 			{
 				mShowObj.SetActive(true);
 				mInfoController.SubItemCount("item_3_5_king_piece", "1");

@@ -11,16 +11,16 @@ public class csTileEvent_3_3_UpDoor : csEventObjectBase
 		// message. Between the two, Demian's line is shown.
 		if (_tag == "ACTION")
 		{
-			string bGetMsg = mInfoController.GetStringData("Map_3_3_Animation");
-			if(bGetMsg != "Y")
+			string animationState = mInfoController.GetStringData("Map_3_3_Animation");
+			if(animationState != "Y")
 			{
 				mPlayController.ShowMessagePopup(LO.SysString("sys_event_close1"), this, "Not");
 			}
 			else
 			{
-				string bSecGetMsg = mInfoController.GetStringData("Map_3_3_Animation_Second");
+				string secondAnimationState = mInfoController.GetStringData("Map_3_3_Animation_Second");
 				
-				if(bSecGetMsg != "Y")
+				if(secondAnimationState != "Y")
 				{
 					mPlayController.ShowCharacterMessagePopup(LO.String("text_3_3_12"), 
 					                                          "ui_gameplay_demian1_hate", 
@@ -35,8 +35,8 @@ public class csTileEvent_3_3_UpDoor : csEventObjectBase
 		}
 		else if(_tag == "ITEMUSE") 
 		{
-			string bItem = _info["ITEM"];
-			if( bItem == "item_3_2_scale_room_key" )
+			string itemKey = _info["ITEM"];
+			if( itemKey == "item_3_2_scale_room_key" )
 			{
 				csBGMManager.PlayEffect("sound_0_17_door_lock_open");
 				mInfoController.SubItemCount("item_3_2_scale_room_key", "1");

@@ -18,8 +18,8 @@ public class csTileEvent_3_4_Scale : csEventObjectBase
 		{
 			// The chain is taken without any sound or popup. Only the count and the Use flag
 			// change.
-			string bItem = _info["ITEM"];
-			if( bItem == "item_2_6_chain" )
+			string itemKey = _info["ITEM"];
+			if( itemKey == "item_2_6_chain" )
 			{
 				mInfoController.SubItemCount("item_2_6_chain", "1");
 				mInfoController.SetStringData("Use_item_2_6_chain", "Y");
