@@ -14,8 +14,8 @@ public class csTileEvent_3_5_Blood : csEventObjectBase
 		{
 			if(mCharType == "Demian")
 			{
-				string bParsed = mInfoController.GetStringData("Map_3_3_Animation");
-				if(bParsed != "Y")
+				string animationState = mInfoController.GetStringData("Map_3_3_Animation");
+				if(animationState != "Y")
 				{
 					csBGMManager.PlayEffect("sound_1_69_bed");
 					mPlayController.ShowMessagePopup(LO.String("text_3_5_12"), this, "Not");
@@ -23,9 +23,9 @@ public class csTileEvent_3_5_Blood : csEventObjectBase
 				else
 				{
 					csBGMManager.PlayEffect("sound_1_69_bed");
-					string bFind = mInfoController.GetStringData("Get_item_3_5_king_piece");
+					string getKingPiece = mInfoController.GetStringData("Get_item_3_5_king_piece");
 					
-					if(bFind != "Y")
+					if(getKingPiece != "Y")
 					{
 						// Only reached once the animation flag is set. Before that, Demian sees
 						// text_3_5_12 with no item offer.
@@ -40,9 +40,9 @@ public class csTileEvent_3_5_Blood : csEventObjectBase
 			else if(mCharType == "Priscilla")
 			{
 				csBGMManager.PlayEffect("sound_1_69_bed");
-				string bSecFind = mInfoController.GetStringData("Get_item_3_5_Key_S");
+				string getKeyS = mInfoController.GetStringData("Get_item_3_5_Key_S");
 				
-				if(bSecFind != "Y")
+				if(getKeyS != "Y")
 				{
 					mPlayController.ShowMessagePopup(LO.SysString("sys_event_what"), this, "Pr_AskCon");
 				}
@@ -64,8 +64,8 @@ public class csTileEvent_3_5_Blood : csEventObjectBase
 		{
 			// "0" is sys_event_confirmation. Any other choice ends the chain without storing
 			// anything, so the prompt returns on the next examine.
-			string bParsed = _info["RESULT"];
-			if(bParsed == "0")
+			string result = _info["RESULT"];
+			if(result == "0")
 			{
 				mPlayController.ShowMessagePopup(LO.String("text_3_5_23"), this, "AskGet");
 			}
@@ -80,9 +80,9 @@ public class csTileEvent_3_5_Blood : csEventObjectBase
 		}
 		else if(_tag == "GetItem")
 		{
-			string bParsed = _info["RESULT"];
+			string result = _info["RESULT"];
 			
-			if(bParsed == "0")
+			if(result == "0")
 			{
 				mInfoController.AddItemCount("item_3_5_king_piece", "1");
 				// Once this flag is set, Demian sees text_3_5_21 instead of the chain.
@@ -99,8 +99,8 @@ public class csTileEvent_3_5_Blood : csEventObjectBase
 		}
 		else if(_tag == "Pr_Confirmation")
 		{
-			string bParsed = _info["RESULT"];
-			if(bParsed == "0")
+			string result = _info["RESULT"];
+			if(result == "0")
 			{
 				// Reuses text_3_3_19, the same text as the bed's confirmation step.
 				mPlayController.ShowMessagePopup(LO.String("text_3_3_19"), this, "Pr_AskGet");
@@ -116,9 +116,9 @@ public class csTileEvent_3_5_Blood : csEventObjectBase
 		}
 		else if(_tag == "Pr_GetItem")
 		{
-			string bParsed = _info["RESULT"];
+			string result = _info["RESULT"];
 			
-			if(bParsed == "0")
+			if(result == "0")
 			{
 				mInfoController.AddItemCount("item_3_5_Key_S", "1");
 				// Once this flag is set, Priscilla sees text_3_5_24 instead of the chain.

@@ -35,8 +35,8 @@ public class csTileEvent_3_5_Book : csEventObjectBase
 		}
 		else if(_tag == "ShowMsg")
 		{
-			string bParsed = _info["RESULT"];
-			if(bParsed == "0")
+			string result = _info["RESULT"];
+			if(result == "0")
 			{
 				mPlayController.ShowCenterMessageSingle(LO.String("text_3_5_17"), this, "Not", string.Empty);
 			}

@@ -21,9 +21,9 @@ public class csTileEvent_3_5_Joker : csEventObjectBase
 			csBGMManager.PlayEffect("sound_1_33_Chest_of_drawers");
 			if(mCharType == "Demian")
 			{
-				string bParsed = mInfoController.GetStringData("Get_item_3_5_joker");
+				string getJoker = mInfoController.GetStringData("Get_item_3_5_joker");
 				
-				if(bParsed != "Y")
+				if(getJoker != "Y")
 				{
 					mPlayController.ShowMessagePopup(LO.String("text_3_5_14"), this, "Not");
 				}
@@ -39,10 +39,10 @@ public class csTileEvent_3_5_Joker : csEventObjectBase
 		}
 		else if(_tag == "ITEMUSE")
 		{
-			string bItem = _info["ITEM"];
+			string itemKey = _info["ITEM"];
 			// The inventory swap and flags are written at once. The door itself unlocks only after
 			// the user message popup reports back with OpenDoor.
-			if( bItem == "item_3_5_diamond_key" )
+			if( itemKey == "item_3_5_diamond_key" )
 			{
 				mInfoController.SubItemCount("item_3_5_diamond_key", "1");
 				mInfoController.SetStringData("Use_item_3_5_diamond_key", "Y");

@@ -26,9 +26,9 @@ public class csTileEvent_3_5_Mirror : csEventObjectBase
 			csBGMManager.PlayEffect("sound_3_43_flower_wither");
 			if(mCharType == "Demian")
 			{
-				string bParsed = mInfoController.GetStringData("Get_item_3_5_diamond_key_tail");
+				string getDiamondKeyTail = mInfoController.GetStringData("Get_item_3_5_diamond_key_tail");
 				
-				if(bParsed != "Y")
+				if(getDiamondKeyTail != "Y")
 				{
 					mPlayController.ShowCenterMessageSingle(LO.String("text_3_5_12"), this, "Not", string.Empty);
 				}
@@ -43,8 +43,8 @@ public class csTileEvent_3_5_Mirror : csEventObjectBase
 		}
 		else if(_tag == "ITEMUSE")
 		{
-			string bItem = _info["ITEM"];
-			if( bItem == "item_3_5_club_key" )
+			string itemKey = _info["ITEM"];
+			if( itemKey == "item_3_5_club_key" )
 			{
 				mPlayController.EnableBlackCoverUnderUI(this, "Fade_Out");
 				mInfoController.SubItemCount("item_3_5_club_key", "1");

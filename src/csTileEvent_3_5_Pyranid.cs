@@ -17,16 +17,16 @@ public class csTileEvent_3_5_Pyranid : csEventObjectBase
 			// one of the three csTileEvent_3_2_Pyramid checks.
 			if(mCharType == "Demian")
 			{
-				string bParsed = mInfoController.GetStringData("Map_3_3_Animation");
+				string animationState = mInfoController.GetStringData("Map_3_3_Animation");
 				
-				if(bParsed != "Y")
+				if(animationState != "Y")
 				{
 					mPlayController.ShowMessagePopup(LO.String("text_3_2_7"), this, "Not");
 				}
 				else
 				{
-					string bUse = mInfoController.GetStringData("Use_item_3_6_queen_piece");
-					if(bUse != "Y")
+					string useQueenPiece = mInfoController.GetStringData("Use_item_3_6_queen_piece");
+					if(useQueenPiece != "Y")
 					{
 						mPlayController.ShowMessagePopup(LO.String("text_3_5_19"), this, "Not");
 					}
@@ -43,10 +43,10 @@ public class csTileEvent_3_5_Pyranid : csEventObjectBase
 		}
 		else if(_tag == "ITEMUSE")
 		{
-			string bItem = _info["ITEM"];
+			string itemKey = _info["ITEM"];
 			// Unlike csTileEvent_3_2_Pyramid, there is no sound or message here, and no check of
 			// the three pieces.
-			if( bItem == "item_3_6_queen_piece" )
+			if( itemKey == "item_3_6_queen_piece" )
 			{
 				mShowObj.SetActive(true);
 				mInfoController.SubItemCount("item_3_6_queen_piece", "1");
