@@ -21,13 +21,13 @@ public class csTileEvent_3_6_Closet : csEventObjectBase
 			csBGMManager.PlayEffect("sound_1_66_wardrobe_close");
 			if(mCharType == "Demian")
 			{
-				string bParsed = mInfoController.GetStringData("Get_item_3_5_club_key");
+				string getClubKey = mInfoController.GetStringData("Get_item_3_5_club_key");
 				
-				if(bParsed != "Y")
+				if(getClubKey != "Y")
 				{
-					string bGear = mInfoController.GetStringData("Use_item_3_5_heart_gear");
+					string useHeartGear = mInfoController.GetStringData("Use_item_3_5_heart_gear");
 					
-					if(bGear != "Y")
+					if(useHeartGear != "Y")
 					{
 						mPlayController.ShowMessagePopup(LO.String("text_3_5_9"), this, "Not");
 					}
@@ -50,9 +50,9 @@ public class csTileEvent_3_6_Closet : csEventObjectBase
 		}
 		else if(_tag == "ITEMUSE")
 		{
-			string bItem = _info["ITEM"];
+			string itemKey = _info["ITEM"];
 			
-			if( bItem == "item_3_5_heart_gear" )
+			if( itemKey == "item_3_5_heart_gear" )
 			{
 				mInfoController.SubItemCount("item_3_5_heart_gear", "1");
 				mInfoController.SetStringData("Use_item_3_5_heart_gear", "Y");
@@ -70,17 +70,17 @@ public class csTileEvent_3_6_Closet : csEventObjectBase
 		}
 		else if(_tag == "RecodeRotation")
 		{
-			string bParsed = _info["RESULT"];
+			string result = _info["RESULT"];
 			
-			if(bParsed == "0") // Right
+			if(result == "0") // Right
 			{
 				mRight++;
 			}
-			else if(bParsed == "1") // Left
+			else if(result == "1") // Left
 			{
 				mLeft++;
 			}
-			else if(bParsed == "2") // Replace
+			else if(result == "2") // Replace
 			{
 				mRight = 0;
 				mLeft = 0;

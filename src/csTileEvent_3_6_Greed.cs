@@ -25,9 +25,9 @@ public class csTileEvent_3_6_Greed : csEventObjectBase
 			csBGMManager.PlayEffect("sound_1_49_3door");
 			if(mCharType == "Demian")
 			{
-				string bParsed = mInfoController.GetStringData("Use_" + mState);
+				string useState = mInfoController.GetStringData("Use_" + mState);
 
-				if(bParsed == "Y")
+				if(useState == "Y")
 				{
 					mPlayController.ShowMessagePopup(LO.String(mMsgKey), this, "Not");
 				}
@@ -43,14 +43,14 @@ public class csTileEvent_3_6_Greed : csEventObjectBase
 		}
 		else if(_tag == "ITEMUSE") 
 		{
-			string bItem = _info["ITEM"];
-			if( bItem == mItemKey )
+			string itemKey = _info["ITEM"];
+			if( itemKey == mItemKey )
 			{
-				string bParsed = mInfoController.GetStringData("Use_" + mState);
+				string useState = mInfoController.GetStringData("Use_" + mState);
 
 				// A second use of the matching item does nothing, so the piece is taken and the
 				// completion check run only once per slot.
-				if(bParsed != "Y")
+				if(useState != "Y")
 				{
 					csBGMManager.PlayEffect("sound_3_12_esperar_puzzle_piece");
 					mShowObj.SetActive(true);
@@ -59,7 +59,7 @@ public class csTileEvent_3_6_Greed : csEventObjectBase
 					CheckItemUse();
 				}
 			}
-			else if(bItem == "item_5_1_puzzle_G" || bItem == "item_3_6_puzzle_R" || bItem == "item_3_6_puzzle_E" || bItem == "item_3_6_puzzle_D")
+			else if(itemKey == "item_5_1_puzzle_G" || itemKey == "item_3_6_puzzle_R" || itemKey == "item_3_6_puzzle_E" || itemKey == "item_3_6_puzzle_D")
 			{
 				csBGMManager.PlayEffect("sound_0_33_UI_X");
 				mPlayController.ShowMessagePopup(LO.String("text_3_6_11"), this, "Not");
@@ -79,15 +79,15 @@ public class csTileEvent_3_6_Greed : csEventObjectBase
 	/// </summary>
 	private void CheckItemUse()
 	{
-		string bGreed = mInfoController.GetStringData("Use_Item_1_G");
-		string bReason = mInfoController.GetStringData("Use_Item_2_R");
-		string bExtinction = mInfoController.GetStringData("Use_Item_3_E");
-		string bEvil = mInfoController.GetStringData("Use_Item_4_E");
-		string bDeceit = mInfoController.GetStringData("Use_Item_5_D");
+		string useGreed = mInfoController.GetStringData("Use_Item_1_G");
+		string useReason = mInfoController.GetStringData("Use_Item_2_R");
+		string useExtinction = mInfoController.GetStringData("Use_Item_3_E");
+		string useEvil = mInfoController.GetStringData("Use_Item_4_E");
+		string useDeceit = mInfoController.GetStringData("Use_Item_5_D");
 
-		if(bGreed == "Y" && bReason == "Y" && 
-		   bExtinction == "Y" && bEvil == "Y" && 
-		   bDeceit == "Y")
+		if(useGreed == "Y" && useReason == "Y" && 
+		   useExtinction == "Y" && useEvil == "Y" && 
+		   useDeceit == "Y")
 		{
 			mPlayController.ShowMessagePopup(LO.SysString("sys_event_open2"), this, "GetKnife");
 			mTile_3_12_Event.mEventState = "UNLOCK";

@@ -28,9 +28,9 @@ public class csTileEvent_3_6_ItemUse : csEventObjectBase
 
 			if(mCharType == "Demian")
 			{
-				string bParsed = mInfoController.GetStringData("Get_" + mGetItemKey);
+				string getItem = mInfoController.GetStringData("Get_" + mGetItemKey);
 				
-				if(bParsed != "Y")
+				if(getItem != "Y")
 				{
 					mPlayController.ShowMessagePopup(LO.String(mFirMsg), this, "Not");
 				}
@@ -46,8 +46,8 @@ public class csTileEvent_3_6_ItemUse : csEventObjectBase
 		}
 		else if(_tag == "ITEMUSE") 
 		{
-			string bItem = _info["ITEM"];
-			if( bItem == mUseItemKey )
+			string itemKey = _info["ITEM"];
+			if( itemKey == mUseItemKey )
 			{
 				mInfoController.SubItemCount(mUseItemKey, "1");
 				mInfoController.SetStringData("Use_" + mUseItemKey, "Y");

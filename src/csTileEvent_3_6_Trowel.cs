@@ -16,9 +16,9 @@ public class csTileEvent_3_6_Trowel : csEventObjectBase
 			// popup. Priscilla always gets text_3_5_5.
 			if(mCharType == "Demian")
 			{
-				string bParsed = mInfoController.GetStringData("Get_item_3_5_trowel");
+				string getTrowel = mInfoController.GetStringData("Get_item_3_5_trowel");
 				
-				if(bParsed != "Y")
+				if(getTrowel != "Y")
 				{
 					csBGMManager.PlayEffect("sound_3_102_3_drawer");
 					mPlayController.ShowMessagePopup(LO.String("text_3_5_4"), this, "AskGet");
@@ -40,10 +40,10 @@ public class csTileEvent_3_6_Trowel : csEventObjectBase
 		}
 		else if(_tag == "GetItem")
 		{
-			string bParsed = _info["RESULT"];
+			string result = _info["RESULT"];
 			
 			// "0" is sys_event_item_get. Declining keeps the flag unset, so the offer repeats.
-			if(bParsed == "0")
+			if(result == "0")
 			{
 				mInfoController.AddItemCount("item_3_5_trowel", "1");
 				mInfoController.SetStringData("Get_item_3_5_trowel", "Y");
