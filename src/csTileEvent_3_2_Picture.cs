@@ -19,8 +19,8 @@ public class csTileEvent_3_2_Picture : csEventObjectBase
 			csBGMManager.PlayEffect("sound_3_02_gynation_paper2");
 			if(mCharType == "Demian")
 			{
-				string showImage = mInfoController.GetStringData("Map_3_3_Animation");
-				if(showImage != "Y")
+				string animationState = mInfoController.GetStringData("Map_3_3_Animation");
+				if(animationState != "Y")
 				{
 					mPlayController.ShowImage("Atlas_UI_Image_2", "ui_play_im5_1", null, string.Empty);
 				}
