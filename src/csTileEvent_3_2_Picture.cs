@@ -19,17 +19,17 @@ public class csTileEvent_3_2_Picture : csEventObjectBase
 			csBGMManager.PlayEffect("sound_3_02_gynation_paper2");
 			if(mCharType == "Demian")
 			{
-				string showImage = mInfoController.GetStringData("Map_3_3_Animation");
-				if(showImage != "Y")
+				string animationState = mInfoController.GetStringData("Map_3_3_Animation");
+				if(animationState != "Y")
 				{
 					mPlayController.ShowImage("Atlas_UI_Image_2", "ui_play_im5_1", null, string.Empty);
 				}
 			}
 			else if(mCharType == "Priscilla")
 			{
-				string bParsed = mInfoController.GetStringData("Get_item_3_2_girl_picture");
+				string getGirlPicture = mInfoController.GetStringData("Get_item_3_2_girl_picture");
 
-				if(bParsed != "Y")
+				if(getGirlPicture != "Y")
 				{
 					mPlayController.ShowCharacterMessagePopup(LO.String("text_3_2_18"), 
 					                                          "ui_gameplay_priscilla2_basic",
