@@ -178,8 +178,6 @@ public class csTileMap_5_3_Animation_1 : csEventTileMapBase {
 		
 		csPlayGameController _control = mPlayObject.GetComponent<csPlayGameController>();
 		
-		GameObject _player = _control.mPlayerObject;
-		
 		mDadObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianDadBase");
 		mDadObject.transform.parent = _control.mMapContainer.transform;
 		csCharacterNav _nav = mDadObject.GetComponent<csCharacterNav>();

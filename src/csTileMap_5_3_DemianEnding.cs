@@ -86,7 +86,6 @@ public class csTileMap_5_3_DemianEnding : csEventTileMapBase
 	private void CreateDemian(){
 
 		csPlayGameController _control = mPlayObject.GetComponent<csPlayGameController>();
-		GameObject _player = _control.mPlayerObject;
 		
 		mDemianObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString( "DemianBase" );
 		mDemianObj.GetComponentInChildren<Animator>().runtimeAnimatorController = (RuntimeAnimatorController)Resources.Load("images/object_animation/character_demian/Anim/Demian_face");

@@ -64,7 +64,6 @@ public class csTileMap_5_3_DemianPro : csEventTileMapBase
 	private void CreateDemian(){
 		
 		csPlayGameController _control = mPlayObject.GetComponent<csPlayGameController>();
-		GameObject _player = _control.mPlayerObject;
 		
 		mDemianObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString( "DemianBase" );
 		mDemianObj.GetComponentInChildren<Animator>().runtimeAnimatorController = (RuntimeAnimatorController)Resources.Load("images/object_animation/character_demian/Anim/Demian_young_black");

@@ -512,7 +512,6 @@ public class csTileMap_5_3_Priscilla : csEventTileMapBase
 	private void CreateSue()
 	{
 		csPlayGameController playController = mPlayObject.GetComponent<csPlayGameController>();
-		GameObject playerObject = playController.mPlayerObject;
 		
 		mSueObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSueBase");
 		mSueObj.transform.parent = playController.mMapContainer.transform;
@@ -554,7 +553,6 @@ public class csTileMap_5_3_Priscilla : csEventTileMapBase
 	private void CreateDorothy()
 	{
 		csPlayGameController playController = mPlayObject.GetComponent<csPlayGameController>();
-		GameObject playerObject = playController.mPlayerObject;
 		
 		mDorothyObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianDorothyBase");
 		mDorothyObj.transform.parent = playController.mMapContainer.transform;
