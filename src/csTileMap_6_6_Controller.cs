@@ -79,7 +79,6 @@ public class csTileMap_6_6_Controller : csEventTileMapBase
 	private void CreateDorothy()
 	{
 		csPlayGameController playController = mPlayObject.GetComponent<csPlayGameController>();
-		GameObject playerObject = playController.mPlayerObject;
 		
 		mDorothyObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianDorothyBase");
 		mDorothyObj.transform.parent = playController.mMapContainer.transform;
