@@ -199,7 +199,6 @@ public class csTileMap_7_1_Demian : csEventTileMapBase
 	void CreateDemian()
 	{
 		csPlayGameController aPlayGameController = mPlayObject.GetComponent<csPlayGameController> ();
-		GameObject aPlayerObject = aPlayGameController.mPlayerObject;
 
 		mDemianObj = csGameObjectManager.GetInstance ().GetGameObjectFromPrefabString ( "DemianBase" );
 		mDemianObj.transform.parent = aPlayGameController.mMapContainer.transform;

@@ -165,7 +165,6 @@ public class csTileMap_7_1_Priscilla : csEventTileMapBase
 	void CreatePrscilla()
 	{
 		csPlayGameController aPlayGameController = mPlayObject.GetComponent<csPlayGameController> ();
-		GameObject aPlayerObject = aPlayGameController.mPlayerObject;
 
 		// Reuses the Demian-based prefab and swaps in the adult Priscilla animator.
 		mPriscillaObj = csGameObjectManager.GetInstance ().GetGameObjectFromPrefabString ( "DemianPriscillaBase" );

@@ -148,7 +148,6 @@ public class csTileMap_7_1_Sue : csEventTileMapBase
 	void CreateSue()
 	{
 		csPlayGameController aPlayGameController = mPlayObject.GetComponent<csPlayGameController> ();
-		GameObject aPlayerObject = aPlayGameController.mPlayerObject;
 		
 		mSueObj = csGameObjectManager.GetInstance ().GetGameObjectFromPrefabString ( "DemianSueBase" );
 		mSueObj.transform.parent = aPlayGameController.mMapContainer.transform;
@@ -169,7 +168,6 @@ public class csTileMap_7_1_Sue : csEventTileMapBase
 	void CreatePriscilla()
 	{
 		csPlayGameController aPlayGameController = mPlayObject.GetComponent<csPlayGameController> ();
-		GameObject aPlayerObject = aPlayGameController.mPlayerObject;
 		
 		mPriObj = csGameObjectManager.GetInstance ().GetGameObjectFromPrefabString ( "DemianPriscillaBase" );
 		Animator aAnimComponent = mPriObj.GetComponentInChildren<Animator> ();
