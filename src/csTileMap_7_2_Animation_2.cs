@@ -98,7 +98,6 @@ public class csTileMap_7_2_Animation_2 : csEventTileMapBase
 	void CreatePreist()
 	{
 		csPlayGameController aPlayGameController = mPlayObject.GetComponent<csPlayGameController> ();
-		GameObject aPlayerObject = aPlayGameController.mPlayerObject;
 		
 		mPriestObj = csGameObjectManager.GetInstance ().GetGameObjectFromPrefabString ( "DemianPriestBase" );
 		mPriestObj.transform.parent = aPlayGameController.mMapContainer.transform;

@@ -588,8 +588,6 @@ public class csTileMap_7_2_Demian : csEventTileMapBase {
 		
 		csPlayGameController _ctrl = mPlayObject.GetComponent<csPlayGameController>();
 		
-		GameObject _player = _ctrl.mPlayerObject;
-		
 		mPriestObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString(
 				"DemianPriestBase");
 		
