@@ -32,25 +32,25 @@ public class csTileMap_2_1_Controller :  csEventTileMapBase
 			mPlayController.DisableBlackCoverUnderUI();
 			
 			string aData = mInfoController.GetStringData("Use_item_2_1_magic_marble");
-			string aData02 = mInfoController.GetStringData("Use_item_2_4_art_knife");
-			string aData03 = mInfoController.GetStringData("Map_2_2_Donw_Doll_Anim_2");
-			string aData04 = mInfoController.GetStringData("Get_item_2_1_catcher_room_box_key");
-			string aData05 = mInfoController.GetStringData("Use_item_2_6_3floor_key");
-			string aData06 = mInfoController.GetStringData("Demian_Map_2_1_Start");
+			string aUseArtKnife = mInfoController.GetStringData("Use_item_2_4_art_knife");
+			string aDownDollAnim2 = mInfoController.GetStringData("Map_2_2_Donw_Doll_Anim_2");
+			string aGetCatcherBoxKey = mInfoController.GetStringData("Get_item_2_1_catcher_room_box_key");
+			string aUse3FloorKey = mInfoController.GetStringData("Use_item_2_6_3floor_key");
+			string aDemianStart = mInfoController.GetStringData("Demian_Map_2_1_Start");
 			mTile_3_4_Event.mEventState = "DOOR";
 
-			if (aData06 != "Y")
+			if (aDemianStart != "Y")
 			{
 				mPlayController.HideKeyPad();
 				mPlayController.ShowCharacterMessagePopup(LO.String("text_2_1_1"),"ui_gameplay_demian1_basic",this,"Demian_Map_2_1_Start");
 			}			
 
-			if(aData05 == "Y")
+			if(aUse3FloorKey == "Y")
 			{
 				mTile_5_29_Event.mEventType = "DOOR";
 			}
-			string aData1 = mInfoController.GetStringData("Map_2_3_FollowMonster");
-			if(aData1 == "Y")
+			string aFollowMonster = mInfoController.GetStringData("Map_2_3_FollowMonster");
+			if(aFollowMonster == "Y")
 			{
 				Invoke("CreateMonsterRat" , 2f);
 			}
@@ -61,25 +61,25 @@ public class csTileMap_2_1_Controller :  csEventTileMapBase
 				mDefaultRecodeObj.SetActive(false);
 				mUseItemRecodeObj.SetActive(true);
 			}
-			if(aData02 == "Y")
+			if(aUseArtKnife == "Y")
 			{
 				mKnifePictureObj.SetActive(true);
 
-				string aData3 = mInfoController.GetStringData("Map_2_1_Animation_Type_1_Success");
-				if(aData3 == "Y")
+				string aAnimType1Success = mInfoController.GetStringData("Map_2_1_Animation_Type_1_Success");
+				if(aAnimType1Success == "Y")
 				{
-					string aData4 = mInfoController.GetStringData("Map_2_1_Animation_Type_1_Success_Msg");
-					if(aData4 != "Y")
+					string aAnimType1SuccessMsg = mInfoController.GetStringData("Map_2_1_Animation_Type_1_Success_Msg");
+					if(aAnimType1SuccessMsg != "Y")
 					{
 						mPlayController.ShowCharacterMessagePopup(LO.SysString("sys_event_c2"),"ui_gameplay_demian1_hate",this,"Map_2_1_Animation_Type_1_Success_Msg");
 						mInfoController.SetStringData("Map_2_1_Animation_Type_1_Success_Msg" ,"Y");
 					}
 				}
 			}
-			if(aData03 == "Y")
+			if(aDownDollAnim2 == "Y")
 			{
-				string aData5 = mInfoController.GetStringData("Map_2_1_Shake");
-				if(aData5 != "Y")
+				string aShake = mInfoController.GetStringData("Map_2_1_Shake");
+				if(aShake != "Y")
 				{
 					csBGMManager.PlayEffect("sound_2_08_flowerpot_drop");
 					mInfoController.SetStringData("Map_2_1_Shake" ,"Y" );
@@ -102,19 +102,19 @@ public class csTileMap_2_1_Controller :  csEventTileMapBase
 
 			mPlayController.DisableBlackCoverUnderUI(null,"Not");
 			
-			string aData8 = mInfoController.GetStringData("Map_2_7_Start_Anim");
+			string aStartAnim = mInfoController.GetStringData("Map_2_7_Start_Anim");
 
-			string aData7 = mInfoController.GetStringData("Get_item_1_5_magic_stone");
-			string aData9 =  mInfoController.GetStringData("Get_item_2_7_rabbit_doll");
-			if(aData9 == "Y")
+			string aGetMagicStone = mInfoController.GetStringData("Get_item_1_5_magic_stone");
+			string aGetRabbitDoll =  mInfoController.GetStringData("Get_item_2_7_rabbit_doll");
+			if(aGetRabbitDoll == "Y")
 			{
-				string aData10 = mInfoController.GetStringData("Get_item_3_7_sledgehammer");
-				if(aData10 != "Y")
+				string aGetSledgehammer = mInfoController.GetStringData("Get_item_3_7_sledgehammer");
+				if(aGetSledgehammer != "Y")
 				{
 					csBGMManager.PlayEffect("sound_0_100_whisper_loop");
 					mRedBgObj.SetActive(true);
-					string aData12 = mInfoController.GetStringData("Get_Rabbitdoll_OnecMsg");
-					if(aData12 != "Y")
+					string aRabbitDollMsg = mInfoController.GetStringData("Get_Rabbitdoll_OnecMsg");
+					if(aRabbitDollMsg != "Y")
 					{
 						mPlayController.ShowMessagePopup(LO.String("text_2_1_17"),this,"Not");
 						mInfoController.SetStringData("Get_Rabbitdoll_OnecMsg" ,"Y");
@@ -122,23 +122,23 @@ public class csTileMap_2_1_Controller :  csEventTileMapBase
 				}
 				mTile_5_29_Event.mEventType = "DOOR";
 			}
-			if(aData7 == "Y")
+			if(aGetMagicStone == "Y")
 			{
 				mTile_3_20_Event.mEventState = "UNLOCK";
 			}
-			if(aData8 == "Y")
+			if(aStartAnim == "Y")
 			{
 				mTile_3_4_Event.mEventState = "DOOR";
-				string aData11 = mInfoController.GetStringData("Map_2_2_Open_Msg");
-				if(aData11 != "Y")
+				string aOpenMsg = mInfoController.GetStringData("Map_2_2_Open_Msg");
+				if(aOpenMsg != "Y")
 				{
 					mPlayController.ShowMessagePopup(LO.SysString("sys_event_open2"),this,"CreatMonsterDad");
 					mInfoController.SetStringData("Map_2_2_Open_Msg" , "Y");
 				}
 				else
 				{
-					string aData12 = mInfoController.GetStringData("Map_2_2_Hide_Character");
-					if(aData12 != "Y")
+					string aHideCharacter = mInfoController.GetStringData("Map_2_2_Hide_Character");
+					if(aHideCharacter != "Y")
 					{
 						Invoke("CreateMonsterDad",2f);
 					}
