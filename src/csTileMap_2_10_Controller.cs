@@ -13,17 +13,17 @@ public class csTileMap_2_10_Controller : csEventTileMapBase
 	public override void CustomStart ()
 	{
 		string aData = mInfoController.GetStringData("Use_item_2_9_small_hammer");
-		string aData1 = mInfoController.GetStringData("Get_item_2_10_doll_body");
-		string aData2 = mInfoController.GetStringData("Get_item_2_10_mirror_Y");
-		string aData3 = mInfoController.GetStringData("Get_item_2_10_shot_sword");
+		string aGetDollBody = mInfoController.GetStringData("Get_item_2_10_doll_body");
+		string aGetMirrorY = mInfoController.GetStringData("Get_item_2_10_mirror_Y");
+		string aGetShotSword = mInfoController.GetStringData("Get_item_2_10_shot_sword");
 		
 		csBGMManager.PlayBGM("BGM_floor_2");
 		
-		if(aData3 == "Y")
+		if(aGetShotSword == "Y")
 		{
 			mDefaultObj.SetActive(false);
 		}
-		if(aData2 == "Y")
+		if(aGetMirrorY == "Y")
 		{
 			csBGMManager.PlayEffect("sound_0_100_whisper_loop");
 			mCrackObj.SetActive(true);
@@ -34,7 +34,7 @@ public class csTileMap_2_10_Controller : csEventTileMapBase
 			mTile_7_5_Info.mHaveEvent = false;
 			mStatueObj.SetActive(false);;
 		}
-		if(aData1 == "Y")
+		if(aGetDollBody == "Y")
 		{
 			mTile_8_7_Info.mEnableMove = true;
 			mTile_8_7_Info.mHaveEvent = false;
