@@ -31,10 +31,10 @@ public class csTileMap_2_2_Controller : csEventTileMapBase {
 		
 			string vDollMoveEnd = mInfoController.GetStringData("Map_2_2_Donw_Doll_Anim_1");
 			string vUseMachete = mInfoController.GetStringData("Use_item_2_2_machete");
-			string mMapFollow = mInfoController.GetStringData("Map_2_3_FollowMonster");
+			string vMapFollow = mInfoController.GetStringData("Map_2_3_FollowMonster");
 			// Called after the floor BGM, so if a rat is restored, BGM_monster is the last track
 			// requested.
-			if(mMapFollow == "Y") {
+			if(vMapFollow == "Y") {
 				CreateMonsterRat();
 			}
 
@@ -152,9 +152,9 @@ public class csTileMap_2_2_Controller : csEventTileMapBase {
 				string vPicture = mInfoController.GetStringData("Map_2_2_Picture");
 			
 				if(vPicture == "Y") {
-					string vDollMoveEnd = mInfoController.GetStringData("Map_2_2_Donw_Doll_Anim_2");
+					string vDollBackEnd = mInfoController.GetStringData("Map_2_2_Donw_Doll_Anim_2");
 
-					if(vDollMoveEnd != "Y") {
+					if(vDollBackEnd != "Y") {
 						csBGMManager.PlayEffect("sound_2_15_doll_move");
 
 						// The callback chains Map_2_2_Monster_1, then the popup, then
@@ -236,7 +236,7 @@ public class csTileMap_2_2_Controller : csEventTileMapBase {
 		mRatMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianRatDollBase");
 		mRatMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
 		
-		csCharacterController vPlayController = vPlayerObject.GetComponent<csCharacterController>();
+		csCharacterController vCharController = vPlayerObject.GetComponent<csCharacterController>();
 		csMonsterNav vMonsterController = mRatMonsterObject.GetComponent<csMonsterNav>();
 		vMonsterController.mTileController = gameObject.GetComponent<csTileController>();
 		vMonsterController.mStartPosition = mMonsterStartTile;
@@ -277,7 +277,7 @@ public class csTileMap_2_2_Controller : csEventTileMapBase {
 			mRatMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianRatDollBase");
 			mRatMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
 			
-			csCharacterController vPlayController = vPlayerObject.GetComponent<csCharacterController>();
+			csCharacterController vCharController = vPlayerObject.GetComponent<csCharacterController>();
 			csMonsterNav vMonsterController = mRatMonsterObject.GetComponent<csMonsterNav>();
 			vMonsterController.mTileController = gameObject.GetComponent<csTileController>();
 			vMonsterController.mStartPosition = vStartPostion;
@@ -312,7 +312,7 @@ public class csTileMap_2_2_Controller : csEventTileMapBase {
 		mDadObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianDadBase");
 		mDadObj.transform.parent = mPlayController.mMapContainer.transform;
 		
-		csCharacterController vPlayController = vPlayerObject.GetComponent<csCharacterController>();
+		csCharacterController vCharController = vPlayerObject.GetComponent<csCharacterController>();
 		csMonsterNav vMonsterController = mDadObj.GetComponent<csMonsterNav>();
         vMonsterController.enabled = true;
 		vMonsterController.mTileController = gameObject.GetComponent<csTileController>();
