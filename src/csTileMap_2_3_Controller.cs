@@ -20,7 +20,7 @@ public class csTileMap_2_3_Controller : csEventTileMapBase {
 		if(mCharType == "Demian") {
 			csBGMManager.PlayBGM("BGM_floor2_vanturus_horror_game_menu");
 
-			string vGetApple = mInfoController.GetStringData("Use_item_2_5_red_apple");
+			string vUseApple = mInfoController.GetStringData("Use_item_2_5_red_apple");
 			string vUseCatcherKey = mInfoController.GetStringData("Use_item_2_2_catcher_room_key");
 			string vMapFollow = mInfoController.GetStringData("Map_2_3_FollowMonster");
 			string vState = mInfoController.GetStringData("Map_3_Pyramid_State");
@@ -42,14 +42,14 @@ public class csTileMap_2_3_Controller : csEventTileMapBase {
 				mTile_3_4_Event.mEventType = "DOOR";
 			}
 
-			if(vGetApple == "Y") {
+			if(vUseApple == "Y") {
 				mBrakeFloor.SetActive(true);
 			}
 		} else if(mCharType == "Priscilla") {
             string vGlove = mInfoController.GetStringData("Use_item_2_2_glove");
             string vWatch = mInfoController.GetStringData("Get_item_2_10_watch");
             string vGun = mInfoController.GetStringData("Get_item_2_10_shot_sword");
-            string vState = mInfoController.GetStringData("Get_item_2_6_bat_eye");
+            string vGetBatEye = mInfoController.GetStringData("Get_item_2_6_bat_eye");
 
             csBGMManager.PlayBGM("BGM_floor_2");
 
@@ -64,10 +64,10 @@ public class csTileMap_2_3_Controller : csEventTileMapBase {
 
             // After the bat eye, tile 7_9 shows sys_event_close3, with scream and shaking until
             // the sledgehammer is taken. Before it, 7_9 is unlocked and 3_4 is a door.
-            if(vState == "Y") {
-                string vPyramidState = mInfoController.GetStringData("Get_item_3_7_sledgehammer");
+            if(vGetBatEye == "Y") {
+                string vGetSledgehammer = mInfoController.GetStringData("Get_item_3_7_sledgehammer");
 
-                if(vPyramidState != "Y") {
+                if(vGetSledgehammer != "Y") {
                     csBGMManager.PlayEffect("sound_2_01_animal_scream");
                     ScreenShake();
                 }
@@ -95,12 +95,12 @@ public class csTileMap_2_3_Controller : csEventTileMapBase {
 		if(_tag == "FollowMonster") {
 			// Reads the 3rd-floor key flag. Map_2_3_FollowMonster makes the chase start only once
 			// per save.
-			string vUseCatcherKey = mInfoController.GetStringData("Get_item_2_6_3floor_key");
+			string vGet3FloorKey = mInfoController.GetStringData("Get_item_2_6_3floor_key");
 
-			if(vUseCatcherKey == "Y") {
-				string vState = mInfoController.GetStringData("Map_2_3_FollowMonster");
+			if(vGet3FloorKey == "Y") {
+				string vMapFollow = mInfoController.GetStringData("Map_2_3_FollowMonster");
 
-				if(vState != "Y") {
+				if(vMapFollow != "Y") {
 					mInfoController.SetStringData("Map_2_3_FollowMonster", "Y");
 					TilePassCreateMonsterRat();
 				}
@@ -132,7 +132,7 @@ public class csTileMap_2_3_Controller : csEventTileMapBase {
 		mRatMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianRatDollBase");
 		mRatMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
 		
-		csCharacterController vPlayController = vPlayerObject.GetComponent<csCharacterController>();
+		csCharacterController vCharController = vPlayerObject.GetComponent<csCharacterController>();
 		csMonsterNav vMonsterController = mRatMonsterObject.GetComponent<csMonsterNav>();
 		vMonsterController.mTileController = gameObject.GetComponent<csTileController>();
 		vMonsterController.mStartPosition = mMonsterStartTile;
@@ -171,7 +171,7 @@ public class csTileMap_2_3_Controller : csEventTileMapBase {
 			mRatMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianRatDollBase");
 			mRatMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
 			
-			csCharacterController vPlayController = vPlayerObject.GetComponent<csCharacterController>();
+			csCharacterController vCharController = vPlayerObject.GetComponent<csCharacterController>();
 			csMonsterNav vMonsterController = mRatMonsterObject.GetComponent<csMonsterNav>();
 			vMonsterController.mTileController = gameObject.GetComponent<csTileController>();
 			vMonsterController.mStartPosition = vStartPostion;
