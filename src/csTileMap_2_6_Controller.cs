@@ -21,7 +21,7 @@ public class csTileMap_2_6_Controller : csEventTileMapBase {
 		if(mCharType == "Demian") {
 			csBGMManager.PlayBGM("BGM_floor2_vanturus_horror_game_menu");
 			
-			string vUseCatcherKey = mInfoController.GetStringData("Get_item_2_6_3floor_key");
+			string vGet3FloorKey = mInfoController.GetStringData("Get_item_2_6_3floor_key");
 			string vMapFollow = mInfoController.GetStringData("Map_2_3_FollowMonster");
 			string vChain = mInfoController.GetStringData("Get_item_2_6_chain");
 			string vState = mInfoController.GetStringData("Map_3_Pyramid_State");
@@ -46,7 +46,7 @@ public class csTileMap_2_6_Controller : csEventTileMapBase {
 				CreateMonsterRat();
 			}
 			
-			if(vUseCatcherKey == "Y") {
+			if(vGet3FloorKey == "Y") {
 				mOpenBoxObj.SetActive(true);
 			}
 		} else if(mCharType == "Priscilla") {
@@ -71,9 +71,9 @@ public class csTileMap_2_6_Controller : csEventTileMapBase {
 		base.Listener(_tag, _info);
 
 		if(_tag == "Sound") {
-			string vUseCatcherKey = mInfoController.GetStringData("Get_item_2_6_3floor_key");
+			string vGet3FloorKey = mInfoController.GetStringData("Get_item_2_6_3floor_key");
 
-			if(vUseCatcherKey == "Y") {
+			if(vGet3FloorKey == "Y") {
 				string vState = mInfoController.GetStringData("Map_2_6_Sound");
 
                 // Slam and shake play once, the first time the tile is passed after the 3rd-floor
@@ -118,7 +118,7 @@ public class csTileMap_2_6_Controller : csEventTileMapBase {
 			mRatMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianRatDollBase");
 			mRatMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
 			
-			csCharacterController vPlayController = vPlayerObject.GetComponent<csCharacterController>();
+			csCharacterController vCharController = vPlayerObject.GetComponent<csCharacterController>();
 			csMonsterNav vMonsterController = mRatMonsterObject.GetComponent<csMonsterNav>();
 			vMonsterController.mTileController = gameObject.GetComponent<csTileController>();
 			vMonsterController.mStartPosition = vStartPostion;
