@@ -80,8 +80,8 @@ public class csTileMap_2_9_Controller : csEventTileMapBase {
 
 		if ( _tag == "Map_2_9_StartRock" ) {
 			//인형 몸통 여부 체크
-			string _st_hammer = mInfoController.GetStringData( "Get_item_2_10_doll_body" );
-			if ( _st_hammer == "Y" ) {
+			string _st_doll = mInfoController.GetStringData( "Get_item_2_10_doll_body" );
+			if ( _st_doll == "Y" ) {
 				string _st_can_event = mInfoController.GetStringData( "Map_2_9_StartRock" );
 				if ( _st_can_event != "Y" ) {
 					//떨어지는 소리
@@ -96,8 +96,8 @@ public class csTileMap_2_9_Controller : csEventTileMapBase {
 			}
 
 		} else if ( _tag == "Map_2_9_Rock" ) {
-			string _st_drop_bucket = mInfoController.GetStringData( "Get_item_2_10_doll_body" );
-			if ( _st_drop_bucket == "Y" ) {
+			string _st_doll = mInfoController.GetStringData( "Get_item_2_10_doll_body" );
+			if ( _st_doll == "Y" ) {
 				if ( mRockState == false ) {
 					mRockState = true;
 
