@@ -22,13 +22,13 @@ public class csTileMap_3_1_Controller : csEventTileMapBase {
 			//맵 진입 이벤트 스토리 연출
 			string _st_anim = mInfoController.GetStringData( "Map_3_1_Start_Anim" );
 			//Map_3_3_Page_12_Animation = 3_3 맵 이벤트 진행 여부
-			string _st_pos = mInfoController.GetStringData( "Map_3_3_Page_12_Animation" );
+			string _st_page_anim = mInfoController.GetStringData( "Map_3_3_Page_12_Animation" );
 			if ( _st_anim != "Y" ) {
 				mPlayController.ShowCenterMessageSingle( LO.String( "text_3_1_1" ), this, "StartAnim_1" );
 
 			}
 
-			if ( _st_pos == "Y" ) {
+			if ( _st_page_anim == "Y" ) {
 				string _st_piece = mInfoController.GetStringData( "Get_item_3_1_jack_piece" );
 				if ( _st_piece != "Y" ) {
 					//잭 피스 타일 정보 변경
@@ -51,8 +51,8 @@ public class csTileMap_3_1_Controller : csEventTileMapBase {
 						mTile_3_4_Event.mEventType = "EVENT";
 					} else if ( _st_king == "Y" && _st_jack == "Y" && _st_queen == "Y" ) {
 						//피라미드 연출 재생 여부
-						string _st_iron_axe_state = mInfoController.GetStringData( "Map_3_Pyramid_State" );
-						if ( _st_iron_axe_state != "Y" ) {
+						string _st_pyramid_state = mInfoController.GetStringData( "Map_3_Pyramid_State" );
+						if ( _st_pyramid_state != "Y" ) {
 							//이벤트 재생
 							List<string> _st_list = new List<string>();
 							_st_list.Add( LO.String( "text_3_1_9" ) );
@@ -71,15 +71,15 @@ public class csTileMap_3_1_Controller : csEventTileMapBase {
 
 		}else if ( mCharType == "Priscilla" ) {
 			//거울 조각 4개 소유여부
-			string _st_px = mInfoController.GetStringData( "Get_item_2_10_mirror_Y" );
-			string _st_py = mInfoController.GetStringData( "Get_item_2_8_mirror_W" );
-			string _st_p1 = mInfoController.GetStringData( "Get_item_2_7_mirror_G" );
-			string _st_t1 = mInfoController.GetStringData( "Get_item_1_8_mirror_N" );
+			string _st_mirror_y = mInfoController.GetStringData( "Get_item_2_10_mirror_Y" );
+			string _st_mirror_w = mInfoController.GetStringData( "Get_item_2_8_mirror_W" );
+			string _st_mirror_g = mInfoController.GetStringData( "Get_item_2_7_mirror_G" );
+			string _st_mirror_n = mInfoController.GetStringData( "Get_item_1_8_mirror_N" );
 
 			//3층 BGM
 			csBGMManager.PlayBGM( "BGM_floor_3" );
 
-			if ( _st_px == "Y" && _st_py == "Y" && _st_p1 == "Y" && _st_t1 == "Y" ) {
+			if ( _st_mirror_y == "Y" && _st_mirror_w == "Y" && _st_mirror_g == "Y" && _st_mirror_n == "Y" ) {
 				//미사용 상태라면 아이템소비 처리
 				string _st_sledgehammer = mInfoController.GetStringData( "Use_item_3_7_sledgehammer" );
 				if ( _st_sledgehammer != "Y" ) {
@@ -125,8 +125,8 @@ public class csTileMap_3_1_Controller : csEventTileMapBase {
 
 		} else if ( _tag == "TileAnim") {
 			//조커 획득 여부 체크
-			string _st_get_key = mInfoController.GetStringData( "Get_item_3_5_joker" );
-			if ( _st_get_key == "Y" ) {
+			string _st_joker = mInfoController.GetStringData( "Get_item_3_5_joker" );
+			if ( _st_joker == "Y" ) {
 				string _st_check = mInfoController.GetStringData( "TileAnim_1_State" );
 				if ( _st_check != "Y") {
 					mPlayController.ShowCenterMessageSingle( LO.String( "text_3_1_1" ), this, "TileAnim_2" );
