@@ -25,7 +25,7 @@ public class csTileMap_3_2_Controller : csEventTileMapBase {
 			string _st_joker = mInfoController.GetStringData( "Use_item_3_5_joker" );
 
 			//3_3 맵 연출 열람 정보
-			string _st_pos = mInfoController.GetStringData( "Map_3_3_Animation" );
+			string _st_anim = mInfoController.GetStringData( "Map_3_3_Animation" );
 
 			if ( _st_joker == "Y") {
 				mShowCardObj.SetActive( true );
@@ -33,7 +33,7 @@ public class csTileMap_3_2_Controller : csEventTileMapBase {
 			}
 
 			//연출을 봤다는 정보가 Y가 뜨면 침대를 교체시켜줌
-			if ( _st_pos == "Y" ) {
+			if ( _st_anim == "Y" ) {
 				//숨김 침대
 				mPyramidObj[ 1 ].SetActive( false );
 
