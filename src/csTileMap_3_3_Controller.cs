@@ -39,14 +39,14 @@ public class csTileMap_3_3_Controller : csEventTileMapBase {
 
 
 			//정보열기
-			string _st_ivory_stone_mirror = mInfoController.GetStringData( "BrokenMirrorState" );	//깨진 거울 정보
+			string _st_broken_mirror = mInfoController.GetStringData( "BrokenMirrorState" );	//깨진 거울 정보
 			string _st_blood = mInfoController.GetStringData( "Map_3_3_BloodEffect" );			//피 묻은 연출 여부
 			string _st_anim = mInfoController.GetStringData( "Map_3_3_Animation" );
 			string _st_nursery_key = mInfoController.GetStringData( "Use_item_3_2_scale_room_key" );
 			string _st_king_ = mInfoController.GetStringData( "Use_item_3_5_king_piece" );
 
 			//깨진 거울 오브젝트 켜기
-			if ( _st_ivory_stone_mirror == "Y" ) {
+			if ( _st_broken_mirror == "Y" ) {
 				mBrokenMirrorObj.SetActive( true );
 			}
 
