@@ -7,7 +7,7 @@ public class csTileMap_4_8_Controller : csEventTileMapBase
 	public GameObject mSecondPos;
 	public GameObject mPriObj;
 	GameObject mSueObj;
-	GameObject mIObj;
+	GameObject mAiObj;
 
 	public override void CustomStart ()
 	{
@@ -200,7 +200,7 @@ public class csTileMap_4_8_Controller : csEventTileMapBase
 	void CreateSue()
 	{		
 		csPlayGameController ctrl = mPlayObject.GetComponent<csPlayGameController> ();		
-		GameObject mPlayer = ctrl.mPlayerObject;
+		GameObject playerObject = ctrl.mPlayerObject;
 		mSueObj = csGameObjectManager.GetInstance ().GetGameObjectFromPrefabString ("DemianSueBase");
 		mSueObj.transform.parent = ctrl.mMapContainer.transform;
 		
@@ -228,16 +228,16 @@ public class csTileMap_4_8_Controller : csEventTileMapBase
 	void CreateAi()
 	{		
 		csPlayGameController ctrl = mPlayObject.GetComponent<csPlayGameController> ();		
-		GameObject mPlayer = ctrl.mPlayerObject;
-		mIObj = csGameObjectManager.GetInstance ().GetGameObjectFromPrefabString ("DemianAiBase");
-		mIObj.transform.parent = ctrl.mMapContainer.transform;
+		GameObject playerObject = ctrl.mPlayerObject;
+		mAiObj = csGameObjectManager.GetInstance ().GetGameObjectFromPrefabString ("DemianAiBase");
+		mAiObj.transform.parent = ctrl.mMapContainer.transform;
 		
-		csCharacterNav nav = mIObj.GetComponent<csCharacterNav> ();
+		csCharacterNav nav = mAiObj.GetComponent<csCharacterNav> ();
 		nav.mTileController = gameObject.GetComponent<csTileController>();
 		nav.mStartPosition = mStartPos;
-		mIObj.transform.position = mStartPos.transform.position;		
-		nav.mAnimator = mIObj.GetComponentInChildren<Animator> ();
-		nav.mPlayerController = mIObj.GetComponentInChildren<csCharacterController>();
+		mAiObj.transform.position = mStartPos.transform.position;		
+		nav.mAnimator = mAiObj.GetComponentInChildren<Animator> ();
+		nav.mPlayerController = mAiObj.GetComponentInChildren<csCharacterController>();
 		nav.SetCharAnimState ("DOWN_idle");
 
 		string anim_state = mInfoController.GetStringData ("Map_4_8_First_Anim_State");
