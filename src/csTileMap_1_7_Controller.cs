@@ -19,14 +19,14 @@ public class csTileMap_1_7_Controller : csEventTileMapBase
 		{
 			csBGMManager.PlayBGM("BGS_floor1_staticpony1_dmmmmdmddmmm");
 
-			string aData = mInfoController.GetStringData("Map_1_7_Start_Anim");
-			if(aData != "Y")
+			string aStartAnim = mInfoController.GetStringData("Map_1_7_Start_Anim");
+			if(aStartAnim != "Y")
 			{
 				mPlayController.ShowCharacterMessagePopup(LO.String("text_1_7_1"),"ui_gameplay_priscilla2_basic",this,"Not");
 				mInfoController.SetStringData("Map_1_7_Start_Anim","Y");
 			}
-			string aData2 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
-			if(aData2 == "Y")
+			string aPrTileEvent2 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
+			if(aPrTileEvent2 == "Y")
 			{
 				mTile_7_9_Event.mEventState = "UNLOCK";
 			}
@@ -36,8 +36,8 @@ public class csTileMap_1_7_Controller : csEventTileMapBase
 					
 			csBGMManager.PlayBGM("BGM_floor_1");
 
-			string aData1 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_1");
-			if(aData1 == "Y")
+			string aPrTileEvent1 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_1");
+			if(aPrTileEvent1 == "Y")
 			{
 				mFlowerInfo[0].mHaveEvent = false;
 				mFlowerInfo[1].mHaveEvent = false;
@@ -54,29 +54,29 @@ public class csTileMap_1_7_Controller : csEventTileMapBase
 				mFlowerInfo[2].mHaveEvent = false;
 				mFlowerInfo[3].mHaveEvent = false;
 			}
-			string aData7 = mInfoController.GetStringData("Map_3_8_Brokne_Mirror_Action");
-			if(aData7 == "Y")
+			string aBrokenMirrorAction = mInfoController.GetStringData("Map_3_8_Brokne_Mirror_Action");
+			if(aBrokenMirrorAction == "Y")
 			{
 				csBGMManager.PlayEffect("sound_0_100_whisper_loop");
 			}
-			string aData = mInfoController.GetStringData("Map_1_7_Pr_Start_Msg");
-			if(aData != "Y")
+			string aPrStartMsg = mInfoController.GetStringData("Map_1_7_Pr_Start_Msg");
+			if(aPrStartMsg != "Y")
 			{
 				mPlayController.ShowMessagePopup(LO.String("text_1_7_1"),this,"Not");
 				mInfoController.SetStringData("Map_1_7_Pr_Start_Msg","Y");
 			}
-			string aData2 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
-			if(aData2 == "Y")
+			string aPrTileEvent2 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
+			if(aPrTileEvent2 == "Y")
 			{
 				mTile_7_9_Event.mEventState = "UNLOCK";
-				string aData5 = mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
-				if(aData5 != "Y")
+				string aDollMonsterStop = mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
+				if(aDollMonsterStop != "Y")
 				{
 					Invoke("CreateMonsterDoll",1f);
 				}
 			}
-			string aData3 = mInfoController.GetStringData("Get_item_1_8_mirror_N");
-			if(aData3 == "Y")
+			string aGetMirrorN = mInfoController.GetStringData("Get_item_1_8_mirror_N");
+			if(aGetMirrorN == "Y")
 			{
 				mThornController[0].ThornStart();
 				mThornController[2].ThornStart();
@@ -103,11 +103,11 @@ public class csTileMap_1_7_Controller : csEventTileMapBase
 
 		if(_tag == "Map_1_7_Pr_Tile_Event_1")
 		{
-			string aData = mInfoController.GetStringData("Get_item_1_6_white_rose");
-			if(aData == "Y")
+			string aGetWhiteRose = mInfoController.GetStringData("Get_item_1_6_white_rose");
+			if(aGetWhiteRose == "Y")
 			{
-				string aData1 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_1");
-				if(aData1 != "Y")
+				string aPrTileEvent1 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_1");
+				if(aPrTileEvent1 != "Y")
 				{
 					mPlayController.HideKeyPad();
 					mPlayController.ShakeScreen(false);
@@ -136,11 +136,11 @@ public class csTileMap_1_7_Controller : csEventTileMapBase
 		}
 		else if(_tag == "Map_1_7_Pr_Tile_Event_2")
 		{
-			string aData = mInfoController.GetStringData("Get_item_1_6_white_rose");
-			if(aData == "Y")
+			string aGetWhiteRose = mInfoController.GetStringData("Get_item_1_6_white_rose");
+			if(aGetWhiteRose == "Y")
 			{
-				string aData1 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
-				if(aData1 != "Y")
+				string aPrTileEvent2 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
+				if(aPrTileEvent2 != "Y")
 				{
 					TileEventCreateMonsterDoll();
 					mInfoController.SetStringData("Map_1_7_Pr_Tile_Event_2" , "Y");
@@ -181,10 +181,10 @@ public class csTileMap_1_7_Controller : csEventTileMapBase
 		mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		mDollMonsterObj.transform.parent = mPlayController.mMapContainer.transform;
 		csCharacterController aCharController = aPlayerObj.GetComponent<csCharacterController>();
-		csMonsterNav aTestInstance = mDollMonsterObj.GetComponent<csMonsterNav>();
-		aTestInstance.mTileController = gameObject.GetComponent<csTileController>();				
-		aTestInstance.mStartPosition = aStartPosObj;
-		mDollMonsterObj.transform.position = aTestInstance.mStartPosition.transform.position;
+		csMonsterNav aMonsterNav = mDollMonsterObj.GetComponent<csMonsterNav>();
+		aMonsterNav.mTileController = gameObject.GetComponent<csTileController>();				
+		aMonsterNav.mStartPosition = aStartPosObj;
+		mDollMonsterObj.transform.position = aMonsterNav.mStartPosition.transform.position;
 		csMonsterDirection aMonsterDirection = mDollMonsterObj.GetComponent<csMonsterDirection>();
 		aMonsterDirection.mPlayerObject = aPlayerObj;
 		aMonsterDirection.mSpecailDie = true;
@@ -207,10 +207,10 @@ public class csTileMap_1_7_Controller : csEventTileMapBase
 		mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		mDollMonsterObj.transform.parent = mPlayController.mMapContainer.transform;
 		csCharacterController aCharController = aPlayerObj.GetComponent<csCharacterController>();
-		csMonsterNav aTestInstance = mDollMonsterObj.GetComponent<csMonsterNav>();
-		aTestInstance.mTileController = gameObject.GetComponent<csTileController>();				
-		aTestInstance.mStartPosition = mDollStartPos;
-		mDollMonsterObj.transform.position = aTestInstance.mStartPosition.transform.position;
+		csMonsterNav aMonsterNav = mDollMonsterObj.GetComponent<csMonsterNav>();
+		aMonsterNav.mTileController = gameObject.GetComponent<csTileController>();				
+		aMonsterNav.mStartPosition = mDollStartPos;
+		mDollMonsterObj.transform.position = aMonsterNav.mStartPosition.transform.position;
 		csMonsterDirection aMonsterDirection = mDollMonsterObj.GetComponent<csMonsterDirection>();
 		aMonsterDirection.mPlayerObject = aPlayerObj;
 		aMonsterDirection.mSpecailDie = true;
