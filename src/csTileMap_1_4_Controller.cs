@@ -16,43 +16,43 @@ public class csTileMap_1_4_Controller : csEventTileMapBase
 	{
 		if (this.mCharType == "Demian")
 		{
-			string stringData = this.mInfoController.GetStringData("Get_item_1_4_puzzle1");
-			string stringData2 = this.mInfoController.GetStringData("Create_Monster_FireMonster");
-			string stringData3 = this.mInfoController.GetStringData("Use_item_1_4_puzzle1");
-			string stringData4 = this.mInfoController.GetStringData("Use_item_1_5_puzzle2");
-			string stringData5 = this.mInfoController.GetStringData("Use_item_1_1_puzzle3");
-			string stringData6 = this.mInfoController.GetStringData("Map_1_4_Puzzle_Pyramid_Item_Get");
+			string getPuzzle1 = this.mInfoController.GetStringData("Get_item_1_4_puzzle1");
+			string createFireMonster = this.mInfoController.GetStringData("Create_Monster_FireMonster");
+			string usePuzzle1 = this.mInfoController.GetStringData("Use_item_1_4_puzzle1");
+			string usePuzzle2 = this.mInfoController.GetStringData("Use_item_1_5_puzzle2");
+			string usePuzzle3 = this.mInfoController.GetStringData("Use_item_1_1_puzzle3");
+			string puzzlePyramidItemGet = this.mInfoController.GetStringData("Map_1_4_Puzzle_Pyramid_Item_Get");
 			csBGMManager.PlayBGM("BGS_floor1_staticpony1_dmmmmdmddmmm");
-			if (stringData6 != "Y")
+			if (puzzlePyramidItemGet != "Y")
 			{
-				if (stringData3 == "Y")
+				if (usePuzzle1 == "Y")
 				{
 					this.mPuzzleObj[0].SetActive(true);
 				}
-				if (stringData4 == "Y")
+				if (usePuzzle2 == "Y")
 				{
 					this.mPuzzleObj[1].SetActive(true);
 				}
-				if (stringData5 == "Y")
+				if (usePuzzle3 == "Y")
 				{
 					this.mPuzzleObj[2].SetActive(true);
 				}
 			}
-			string stringData7 = this.mInfoController.GetStringData("Map_3_Pyramid_State");
-			if (stringData7 == "Y")
+			string pyramidState = this.mInfoController.GetStringData("Map_3_Pyramid_State");
+			if (pyramidState == "Y")
 			{
-				string stringData8 = this.mInfoController.GetStringData("Map_1_4_Pyramid_Msg");
-				if (stringData8 != "Y")
+				string pyramidMsg = this.mInfoController.GetStringData("Map_1_4_Pyramid_Msg");
+				if (pyramidMsg != "Y")
 				{
 					this.mPlayController.ShowCenterMessageSingle(LO.String("text_1_4_14"), this, "Not", string.Empty);
 					this.mInfoController.SetStringData("Map_1_4_Pyramid_Msg", "Y");
 				}
 			}
-			if (stringData2 == "Y")
+			if (createFireMonster == "Y")
 			{
 				base.Invoke("CreateMonsterFireDoll", 1f);
 			}
-			if (stringData == "Y")
+			if (getPuzzle1 == "Y")
 			{
 				this.mTeaSetHideObj.SetActive(false);
 				this.mTeaSetObj.SetActive(true);
@@ -61,11 +61,11 @@ public class csTileMap_1_4_Controller : csEventTileMapBase
 		else if (this.mCharType == "Priscilla")
 		{
 			csBGMManager.PlayBGM("BGM_floor_1");
-			string stringData9 = this.mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
-			if (stringData9 == "Y")
+			string prTileEvent2 = this.mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
+			if (prTileEvent2 == "Y")
 			{
-				string stringData10 = this.mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
-				if (stringData10 != "Y")
+				string dollMonsterStop = this.mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
+				if (dollMonsterStop != "Y")
 				{
 					base.Invoke("CreateMonsterDoll", 1f);
 				}
@@ -80,14 +80,14 @@ public class csTileMap_1_4_Controller : csEventTileMapBase
 		{
 			if (this.mCharType == "Demian")
 			{
-				string stringData = this.mInfoController.GetStringData("Get_item_1_5_2floor_key");
-				if (stringData == "Y")
+				string get2floorKey = this.mInfoController.GetStringData("Get_item_1_5_2floor_key");
+				if (get2floorKey == "Y")
 				{
-					string stringData2 = this.mInfoController.GetStringData("Create_Monster_FireMonster");
-					if (stringData2 != "Y")
+					string createFireMonster = this.mInfoController.GetStringData("Create_Monster_FireMonster");
+					if (createFireMonster != "Y")
 					{
-						string stringData3 = this.mInfoController.GetStringData("Map_1_4_ShakeScreen");
-						if (stringData3 != "Y")
+						string shakeScreen = this.mInfoController.GetStringData("Map_1_4_ShakeScreen");
+						if (shakeScreen != "Y")
 						{
 							csBGMManager.PlayEffect("sound_3_103_door_slam");
 							this.mPlayController.ShakeScreen(false);
@@ -99,12 +99,12 @@ public class csTileMap_1_4_Controller : csEventTileMapBase
 			}
 			else if (this.mCharType == "Priscilla")
 			{
-				string stringData4 = this.mInfoController.GetStringData("Priscilla_Map_1_4_Anim");
-				if (stringData4 != "Y")
+				string priscillaAnim = this.mInfoController.GetStringData("Priscilla_Map_1_4_Anim");
+				if (priscillaAnim != "Y")
 				{
-					string stringData5 = this.mInfoController.GetStringData("Get_item_1_2_rusty_sword");
-					string stringData6 = this.mInfoController.GetStringData("Get_item_1_4_flower_seed");
-					if (stringData5 == "Y" && stringData6 == "Y")
+					string getRustySword = this.mInfoController.GetStringData("Get_item_1_2_rusty_sword");
+					string getFlowerSeed = this.mInfoController.GetStringData("Get_item_1_4_flower_seed");
+					if (getRustySword == "Y" && getFlowerSeed == "Y")
 					{
 						csBGMManager.PlayEffect("sound_0_100_whisper_loop");
 						this.mPlayController.ShowCenterMessageSingle(LO.String("text_1_4_20"), this, "Not", string.Empty);
@@ -115,11 +115,11 @@ public class csTileMap_1_4_Controller : csEventTileMapBase
 		}
 		else if (_tag == "Map_1_4_MonsterMsg")
 		{
-			string stringData7 = this.mInfoController.GetStringData("Get_item_1_5_2floor_key");
-			if (stringData7 == "Y")
+			string get2floorKey = this.mInfoController.GetStringData("Get_item_1_5_2floor_key");
+			if (get2floorKey == "Y")
 			{
-				string stringData8 = this.mInfoController.GetStringData("Create_Monster_FireMonster");
-				if (stringData8 != "Y")
+				string createFireMonster = this.mInfoController.GetStringData("Create_Monster_FireMonster");
+				if (createFireMonster != "Y")
 				{
 					this.mPlayController.ShowMessagePopup(LO.String("text_1_4_10"), this, "Map_1_4_MonsterMsg_1");
 				}
@@ -163,8 +163,8 @@ public class csTileMap_1_4_Controller : csEventTileMapBase
 
 	private void CreateMonsterFireDoll()
 	{
-		string stringData = this.mInfoController.GetStringData("Map_3_Pyramid_State");
-		if (stringData != "Y")
+		string pyramidState = this.mInfoController.GetStringData("Map_3_Pyramid_State");
+		if (pyramidState != "Y")
 		{
 			if (this.mCharType != "Demian")
 			{
@@ -175,13 +175,13 @@ public class csTileMap_1_4_Controller : csEventTileMapBase
 				return;
 			}
 			GameObject playerObject = this.mPlayController.mPlayerObject;
-			GameObject mPlayerStartTile = this.mCharController.mPlayerStartTile;
+			GameObject playerStartTile = this.mCharController.mPlayerStartTile;
 			this.mFireMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 			this.mFireMonsterObject.transform.parent = this.mPlayController.mMapContainer.transform;
 			csCharacterController component = playerObject.GetComponent<csCharacterController>();
 			csMonsterNav component2 = this.mFireMonsterObject.GetComponent<csMonsterNav>();
 			component2.mTileController = base.gameObject.GetComponent<csTileController>();
-			component2.mStartPosition = mPlayerStartTile;
+			component2.mStartPosition = playerStartTile;
 			this.mFireMonsterObject.transform.position = component2.mStartPosition.transform.position;
 			csMonsterDirection component3 = this.mFireMonsterObject.GetComponent<csMonsterDirection>();
 			component3.mPlayerObject = playerObject;
@@ -229,13 +229,13 @@ public class csTileMap_1_4_Controller : csEventTileMapBase
 			return;
 		}
 		GameObject playerObject = this.mPlayController.mPlayerObject;
-		GameObject mPlayerStartTile = this.mCharController.mPlayerStartTile;
+		GameObject playerStartTile = this.mCharController.mPlayerStartTile;
 		this.mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		this.mDollMonsterObj.transform.parent = this.mPlayController.mMapContainer.transform;
 		csCharacterController component = playerObject.GetComponent<csCharacterController>();
 		csMonsterNav component2 = this.mDollMonsterObj.GetComponent<csMonsterNav>();
 		component2.mTileController = base.gameObject.GetComponent<csTileController>();
-		component2.mStartPosition = mPlayerStartTile;
+		component2.mStartPosition = playerStartTile;
 		this.mDollMonsterObj.transform.position = component2.mStartPosition.transform.position;
 		csMonsterDirection component3 = this.mDollMonsterObj.GetComponent<csMonsterDirection>();
 		component3.mPlayerObject = playerObject;
