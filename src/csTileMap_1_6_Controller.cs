@@ -22,23 +22,23 @@ public class csTileMap_1_6_Controller : csEventTileMapBase
 
 	public override void CustomStart()
 	{
-		string stringData = this.mInfoController.GetStringData("Get_item_1_10_1floor_corridor_key");
-		string stringData2 = this.mInfoController.GetStringData("Get_item_1_6_white_rose");
-		string stringData3 = this.mInfoController.GetStringData("Use_item_1_1_doll");
-		string stringData4 = this.mInfoController.GetStringData("Use_item_1_10_1floor_corridor_key");
+		string getCorridorKey = this.mInfoController.GetStringData("Get_item_1_10_1floor_corridor_key");
+		string getWhiteRose = this.mInfoController.GetStringData("Get_item_1_6_white_rose");
+		string useDoll = this.mInfoController.GetStringData("Use_item_1_1_doll");
+		string useCorridorKey = this.mInfoController.GetStringData("Use_item_1_10_1floor_corridor_key");
 		csBGMManager.PlayBGM("BGM_floor_1");
-		if (stringData4 == "Y")
+		if (useCorridorKey == "Y")
 		{
 			this.mTile_3_17_Event.mEventType = "DOOR";
 		}
-		if (stringData2 == "Y")
+		if (getWhiteRose == "Y")
 		{
 			this.mHolyObj.SetActive(false);
 			this.mBloodObj.SetActive(true);
 		}
-		if (stringData3 == "Y")
+		if (useDoll == "Y")
 		{
-			if (stringData4 != "Y")
+			if (useCorridorKey != "Y")
 			{
 				this.mDollObj.SetActive(true);
 			}
@@ -47,10 +47,10 @@ public class csTileMap_1_6_Controller : csEventTileMapBase
 			this.mTile_5_10_Info.mEnableMove = false;
 			this.mTile_5_10_Info.mHaveEvent = true;
 		}
-		if (stringData == "Y")
+		if (getCorridorKey == "Y")
 		{
-			string stringData5 = this.mInfoController.GetStringData("Map_1_6_Doll_Anim");
-			if (stringData5 != "Y")
+			string dollAnim = this.mInfoController.GetStringData("Map_1_6_Doll_Anim");
+			if (dollAnim != "Y")
 			{
 				this.mTile_4_15_Info.mHaveEvent = false;
 				this.EventCreateMonsterDoll();
@@ -65,17 +65,17 @@ public class csTileMap_1_6_Controller : csEventTileMapBase
 		}
 		else
 		{
-			string stringData6 = this.mInfoController.GetStringData("Use_item_1_6_dining_room_key");
-			if (stringData6 == "Y")
+			string useDiningRoomKey = this.mInfoController.GetStringData("Use_item_1_6_dining_room_key");
+			if (useDiningRoomKey == "Y")
 			{
 				this.mTile_9_0_Event.mEventType = "DOOR";
 			}
 		}
-		string stringData7 = this.mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
-		if (stringData7 == "Y")
+		string prTileEvent2 = this.mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
+		if (prTileEvent2 == "Y")
 		{
-			string stringData8 = this.mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
-			if (stringData8 != "Y")
+			string dollMonsterStop = this.mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
+			if (dollMonsterStop != "Y")
 			{
 				base.Invoke("CreateMonsterDoll", 1f);
 			}
@@ -87,11 +87,11 @@ public class csTileMap_1_6_Controller : csEventTileMapBase
 		base.Listener(_tag, _info);
 		if (_tag == "Map_1_6_Doll_Anim")
 		{
-			string stringData = this.mInfoController.GetStringData("Get_item_1_10_1floor_corridor_key");
-			if (stringData == "Y")
+			string getCorridorKey = this.mInfoController.GetStringData("Get_item_1_10_1floor_corridor_key");
+			if (getCorridorKey == "Y")
 			{
-				string stringData2 = this.mInfoController.GetStringData("Map_1_6_Doll_Anim");
-				if (stringData2 != "Y")
+				string dollAnim = this.mInfoController.GetStringData("Map_1_6_Doll_Anim");
+				if (dollAnim != "Y")
 				{
 					this.mPlayController.ShowCharacterMessagePopup(LO.SysString("sys_event_q2"), "ui_gameplay_priscilla2_basic", this, "Map_1_6_Doll_Anim_2");
 				}
@@ -216,14 +216,14 @@ public class csTileMap_1_6_Controller : csEventTileMapBase
 			return;
 		}
 		GameObject playerObject = this.mPlayController.mPlayerObject;
-		GameObject mPlayerStartTile = this.mCharController.mPlayerStartTile;
+		GameObject playerStartTile = this.mCharController.mPlayerStartTile;
 		this.mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		this.mDollMonsterObj.transform.parent = this.mPlayController.mMapContainer.transform;
 		csCharacterController component = playerObject.GetComponent<csCharacterController>();
 		csMonsterNav component2 = this.mDollMonsterObj.GetComponent<csMonsterNav>();
 		component2.mTileController = base.gameObject.GetComponent<csTileController>();
 		component2.enabled = true;
-		component2.mStartPosition = mPlayerStartTile;
+		component2.mStartPosition = playerStartTile;
 		this.mDollMonsterObj.transform.position = component2.mStartPosition.transform.position;
 		csMonsterDirection component3 = this.mDollMonsterObj.GetComponent<csMonsterDirection>();
 		component3.mPlayerObject = playerObject;
