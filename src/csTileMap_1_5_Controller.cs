@@ -19,14 +19,14 @@ public class csTileMap_1_5_Controller : csEventTileMapBase
 	{
 		if (this.mCharType == "Demian")
 		{
-			string stringData = this.mInfoController.GetStringData("Map_1_4_Puzzle_Success");
-			string stringData2 = this.mInfoController.GetStringData("Create_Monster_FireMonster");
+			string puzzleSuccess = this.mInfoController.GetStringData("Map_1_4_Puzzle_Success");
+			string createFireMonster = this.mInfoController.GetStringData("Create_Monster_FireMonster");
 			csBGMManager.PlayBGM("BGS_floor1_staticpony1_dmmmmdmddmmm");
-			if (stringData2 == "Y")
+			if (createFireMonster == "Y")
 			{
 				base.Invoke("CreateMonsterFireDoll", 1f);
 			}
-			if (stringData == "Y")
+			if (puzzleSuccess == "Y")
 			{
 				this.mTile_5_7_Info.mEnableMove = true;
 				this.mTile_5_7_Obj.SetActive(false);
@@ -37,11 +37,11 @@ public class csTileMap_1_5_Controller : csEventTileMapBase
 		else if (this.mCharType == "Priscilla")
 		{
 			csBGMManager.PlayBGM("BGM_floor_1");
-			string stringData3 = this.mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
-			if (stringData3 == "Y")
+			string prTileEvent2 = this.mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
+			if (prTileEvent2 == "Y")
 			{
-				string stringData4 = this.mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
-				if (stringData4 != "Y")
+				string dollMonsterStop = this.mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
+				if (dollMonsterStop != "Y")
 				{
 					base.Invoke("CreateMonsterDoll", 1f);
 				}
@@ -49,8 +49,8 @@ public class csTileMap_1_5_Controller : csEventTileMapBase
 		}
 		for (int i = 1; i <= this.mCloseBox.Count; i++)
 		{
-			string @string = csPlayerSecure.GetInstance().GetString("Demian_EndingBox_" + i.ToString());
-			if (@string == "Y")
+			string endingBox = csPlayerSecure.GetInstance().GetString("Demian_EndingBox_" + i.ToString());
+			if (endingBox == "Y")
 			{
 				this.mCloseBox[i - 1].SetActive(false);
 				this.mOpenBox[i - 1].SetActive(true);
@@ -79,8 +79,8 @@ public class csTileMap_1_5_Controller : csEventTileMapBase
 
 	private void CreateMonsterFireDoll()
 	{
-		string stringData = this.mInfoController.GetStringData("Map_3_Pyramid_State");
-		if (stringData != "Y")
+		string pyramidState = this.mInfoController.GetStringData("Map_3_Pyramid_State");
+		if (pyramidState != "Y")
 		{
 			if (this.mCharType != "Demian")
 			{
@@ -91,13 +91,13 @@ public class csTileMap_1_5_Controller : csEventTileMapBase
 				return;
 			}
 			GameObject playerObject = this.mPlayController.mPlayerObject;
-			GameObject mPlayerStartTile = this.mCharController.mPlayerStartTile;
+			GameObject playerStartTile = this.mCharController.mPlayerStartTile;
 			this.mFireMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 			this.mFireMonsterObject.transform.parent = this.mPlayController.mMapContainer.transform;
 			csCharacterController component = playerObject.GetComponent<csCharacterController>();
 			csMonsterNav component2 = this.mFireMonsterObject.GetComponent<csMonsterNav>();
 			component2.mTileController = base.gameObject.GetComponent<csTileController>();
-			component2.mStartPosition = mPlayerStartTile;
+			component2.mStartPosition = playerStartTile;
 			this.mFireMonsterObject.transform.position = component2.mStartPosition.transform.position;
 			csMonsterDirection component3 = this.mFireMonsterObject.GetComponent<csMonsterDirection>();
 			component3.mPlayerObject = playerObject;
@@ -119,13 +119,13 @@ public class csTileMap_1_5_Controller : csEventTileMapBase
 			return;
 		}
 		GameObject playerObject = this.mPlayController.mPlayerObject;
-		GameObject mPlayerStartTile = this.mCharController.mPlayerStartTile;
+		GameObject playerStartTile = this.mCharController.mPlayerStartTile;
 		this.mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		this.mDollMonsterObj.transform.parent = this.mPlayController.mMapContainer.transform;
 		csCharacterController component = playerObject.GetComponent<csCharacterController>();
 		csMonsterNav component2 = this.mDollMonsterObj.GetComponent<csMonsterNav>();
 		component2.mTileController = base.gameObject.GetComponent<csTileController>();
-		component2.mStartPosition = mPlayerStartTile;
+		component2.mStartPosition = playerStartTile;
 		this.mDollMonsterObj.transform.position = component2.mStartPosition.transform.position;
 		csMonsterDirection component3 = this.mDollMonsterObj.GetComponent<csMonsterDirection>();
 		component3.mPlayerObject = playerObject;
