@@ -12,23 +12,23 @@ public class csTileMap_1_8_Controller : csEventTileMapBase
 	public override void CustomStart ()
 	{
 		csBGMManager.PlayBGM("BGM_floor_1");
-		string aData = mInfoController.GetStringData("Get_item_1_6_book_page");
+		string aGetBookPage = mInfoController.GetStringData("Get_item_1_6_book_page");
 		
-		if(aData == "Y")
+		if(aGetBookPage == "Y")
 		{
 			mHidePaperObj.SetActive(false);
 		}
-		string aData3 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
-		if(aData3 == "Y")
+		string aPrTileEvent2 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
+		if(aPrTileEvent2 == "Y")
 		{
-			string aData1 = mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
-			if(aData1 != "Y")
+			string aDollMonsterStop = mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
+			if(aDollMonsterStop != "Y")
 			{
 				Invoke("CreateMonsterDoll",1f);
 			}
 		}
-		string aData2 = mInfoController.GetStringData("Get_item_1_8_mirror_N");
-		if(aData2 == "Y")
+		string aGetMirrorN = mInfoController.GetStringData("Get_item_1_8_mirror_N");
+		if(aGetMirrorN == "Y")
 		{
 			mFlickeringlyObj.SetActive(true);
 			csBGMManager.PlayEffect("sound_0_100_whisper_loop");
@@ -63,10 +63,10 @@ public class csTileMap_1_8_Controller : csEventTileMapBase
 		mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		mDollMonsterObj.transform.parent = mPlayController.mMapContainer.transform;
 		csCharacterController aCharController = aPlayerObj.GetComponent<csCharacterController>();
-		csMonsterNav aTestInstance = mDollMonsterObj.GetComponent<csMonsterNav>();
-		aTestInstance.mTileController = gameObject.GetComponent<csTileController>();				
-		aTestInstance.mStartPosition = aStartPosObj;
-		mDollMonsterObj.transform.position = aTestInstance.mStartPosition.transform.position;
+		csMonsterNav aMonsterNav = mDollMonsterObj.GetComponent<csMonsterNav>();
+		aMonsterNav.mTileController = gameObject.GetComponent<csTileController>();				
+		aMonsterNav.mStartPosition = aStartPosObj;
+		mDollMonsterObj.transform.position = aMonsterNav.mStartPosition.transform.position;
 		csMonsterDirection aMonsterDirection = mDollMonsterObj.GetComponent<csMonsterDirection>();
 		aMonsterDirection.mPlayerObject = aPlayerObj;
 		aMonsterDirection.mSpecailDie = true;
