@@ -19,8 +19,8 @@ public class csTileMap_1_9_Controller : csEventTileMapBase
 	public override void CustomStart ()
 	{
 		mPlayController.DisableBlackCoverUnderUI();
-		string aData1 = mInfoController.GetStringData("CURRENT_ENDING_STATE_LEVEL");
-		if(aData1 == "Sue_Ending_1" || aData1 == "Sue_Ending_2")
+		string aEndingStateLevel = mInfoController.GetStringData("CURRENT_ENDING_STATE_LEVEL");
+		if(aEndingStateLevel == "Sue_Ending_1" || aEndingStateLevel == "Sue_Ending_2")
 		{
 			mPlayController.DisableBlackCoverUnderUI();
 			mBookCaseAnim.SetTrigger("Open");
@@ -36,11 +36,11 @@ public class csTileMap_1_9_Controller : csEventTileMapBase
 
 			mTile_4_7_Info.mEnableMove = false;
 
-			string aData2 = mInfoController.GetStringData("Use_Up_item_4_9_blackbook");
-			string aData3 = mInfoController.GetStringData("Use_Down_item_4_9_blackbook");
-			string aData4 = mInfoController.GetStringData("Map_1_9_BookShelf_Event");
+			string aUseUpBlackbook = mInfoController.GetStringData("Use_Up_item_4_9_blackbook");
+			string aUseDownBlackbook = mInfoController.GetStringData("Use_Down_item_4_9_blackbook");
+			string aBookShelfEvent = mInfoController.GetStringData("Map_1_9_BookShelf_Event");
 
-			if(aData4 == "Y")
+			if(aBookShelfEvent == "Y")
 			{
 				mTile_4_3_Info.mEnableMove = true;
 				mTile_4_3_Info.mHaveEvent = false;
@@ -54,21 +54,21 @@ public class csTileMap_1_9_Controller : csEventTileMapBase
 			}
 			else
 			{
-				if(aData2 == "Y")
+				if(aUseUpBlackbook == "Y")
 				{
 					mBook_2_Obj.SetActive(true);
 				}
-				if(aData3 == "Y")
+				if(aUseDownBlackbook == "Y")
 				{
 					mBook_1_Obj.SetActive(true);
 				}
 				mTile_4_3_Info.mEnableMove = false;
 			}
-			string aData5 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
-			if(aData5 == "Y")
+			string aPrTileEvent2 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
+			if(aPrTileEvent2 == "Y")
 			{
-				string aData6 = mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
-				if(aData6 != "Y")
+				string aDollMonsterStop = mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
+				if(aDollMonsterStop != "Y")
 				{
 					Invoke("CreateMonsterDoll",1f);
 				}
@@ -132,10 +132,10 @@ public class csTileMap_1_9_Controller : csEventTileMapBase
 		mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		mDollMonsterObj.transform.parent = mPlayController.mMapContainer.transform;
 		csCharacterController aCharController = aPlayerObj.GetComponent<csCharacterController>();
-		csMonsterNav aTestInstance = mDollMonsterObj.GetComponent<csMonsterNav>();
-		aTestInstance.mTileController = gameObject.GetComponent<csTileController>();				
-		aTestInstance.mStartPosition = aStartPosObj;
-		mDollMonsterObj.transform.position = aTestInstance.mStartPosition.transform.position;
+		csMonsterNav aMonsterNav = mDollMonsterObj.GetComponent<csMonsterNav>();
+		aMonsterNav.mTileController = gameObject.GetComponent<csTileController>();				
+		aMonsterNav.mStartPosition = aStartPosObj;
+		mDollMonsterObj.transform.position = aMonsterNav.mStartPosition.transform.position;
 		csMonsterDirection aMonsterDirection = mDollMonsterObj.GetComponent<csMonsterDirection>();
 		aMonsterDirection.mPlayerObject = aPlayerObj;
 		aMonsterDirection.mSpecailDie = true;
