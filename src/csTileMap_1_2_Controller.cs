@@ -26,7 +26,7 @@ public class csTileMap_1_2_Controller : csEventTileMapBase
 			// done.
 			string check_get_vase = mInfoController.GetStringData("Get_item_1_2_empty_vase");
 			string check_get_sword = mInfoController.GetStringData("Get_item_1_2_rusty_sword");
-			string check_4floor_key = mInfoController.GetStringData("Use_item_1_5_2floor_key");
+			string check_use_2floor_key = mInfoController.GetStringData("Use_item_1_5_2floor_key");
 			string check_create_monster = mInfoController.GetStringData("Create_Monster_FireMonster");
 			
 			csBGMManager.PlayBGM("BGS_floor1_staticpony1_dmmmmdmddmmm");
@@ -46,7 +46,7 @@ public class csTileMap_1_2_Controller : csEventTileMapBase
 				// Once the sword has been taken, the statue shows its empty state on every entry.
 				mStatueAnim.SetTrigger("Empty");
 			}
-			if ( check_4floor_key == "Y" )
+			if ( check_use_2floor_key == "Y" )
 			{
 				mTile_3_5_Event.mEventType = "DOOR";
 			}
@@ -126,11 +126,11 @@ public class csTileMap_1_2_Controller : csEventTileMapBase
 			{
 				// The state flag is set only when the ugly arm is held. Stepping on the tile
 				// earlier leaves the event available for later.
-				string check_msg = mInfoController.GetStringData("Pr_Map_1_2_TileEvent_1_State");
-				if ( check_msg != "Y" )
+				string check_tile_event_1_state = mInfoController.GetStringData("Pr_Map_1_2_TileEvent_1_State");
+				if ( check_tile_event_1_state != "Y" )
 				{
-					string check_ugly_arm = mInfoController.GetStringData("Get_item_1_5_ugly_arm");
-					if ( check_ugly_arm == "Y" )
+					string check_get_ugly_arm = mInfoController.GetStringData("Get_item_1_5_ugly_arm");
+					if ( check_get_ugly_arm == "Y" )
 					{
 						mCharController.gameObject.GetComponent<csCharacterNav>().SetCharAnimState("LEFT_idle");
 						mPlayController.ShowCharacterMessagePopup(LO.SysString("sys_event_c2"), "ui_gameplay_priscilla2_basic", this);
@@ -143,13 +143,13 @@ public class csTileMap_1_2_Controller : csEventTileMapBase
 		{
 			if ( mCharType == "Priscilla" )
 			{
-				string check_msg1 = mInfoController.GetStringData("Pr_Map_1_2_TileEvent_1_State");
+				string check_tile_event_1_state = mInfoController.GetStringData("Pr_Map_1_2_TileEvent_1_State");
 				// Event 2 requires event 1 to have fired first, so the two messages always appear
 				// in order.
-				if ( check_msg1 == "Y" )
+				if ( check_tile_event_1_state == "Y" )
 				{	
-					string check_msg = mInfoController.GetStringData("Pr_Map_1_2_TileEvent_2_State");
-					if ( check_msg != "Y" )
+					string check_tile_event_2_state = mInfoController.GetStringData("Pr_Map_1_2_TileEvent_2_State");
+					if ( check_tile_event_2_state != "Y" )
 					{
 						List<ConversationData> conversationDatas = new List<ConversationData>();
 						conversationDatas.Add(ConversationData.CreateData(LO.String("text_1_2_16"), "ui_gameplay_priscilla2_basic"));
