@@ -61,9 +61,8 @@ public class csTileMap_1_3_Controller : csEventTileMapBase
 			mTile_3_5_Event.mEventType = "DOOR";
 
 			string check_get_magic_stone = mInfoController.GetStringData("Get_item_1_5_magic_stone");
-			// Despite the variable name, this reads the white rose flag.
-			string check_get_g20_btn = mInfoController.GetStringData("Get_item_1_6_white_rose");
-			if ( check_get_g20_btn == "Y" )
+			string check_get_white_rose = mInfoController.GetStringData("Get_item_1_6_white_rose");
+			if ( check_get_white_rose == "Y" )
 			{
 				string check_r7_pr_tile_event_2 = mInfoController.GetStringData("Map_1_7_Pr_Tile_Event_2");
 				// Holding the white rose before event 2 of room 1_7 shows the small doll, hides
@@ -102,10 +101,10 @@ public class csTileMap_1_3_Controller : csEventTileMapBase
 			}
 
 			//check ani movie events
-			string check_first_event_2 = mInfoController.GetStringData("Map_1_3_Priscilla_Start_Anim");
+			string check_priscilla_start_anim = mInfoController.GetStringData("Map_1_3_Priscilla_Start_Anim");
 			// The intro plays once. The player object is activated and turned to face UP before
 			// the conversation opens.
-			if ( check_first_event_2 != "Y" )
+			if ( check_priscilla_start_anim != "Y" )
 			{
 				csBGMManager.PlayEffect("sound_7_09_qubodup_slow_down_magic");
 				mPlayController.mPlayerObject.SetActive(true);
@@ -189,8 +188,8 @@ public class csTileMap_1_3_Controller : csEventTileMapBase
 		}
 		else if ( _tag == "Map_1_3_Pr_Page_11_Event_1" )
 		{
-			string check_door_key = mInfoController.GetStringData("Get_item_1_5_magic_stone");
-			if ( check_door_key == "Y" )
+			string check_get_magic_stone = mInfoController.GetStringData("Get_item_1_5_magic_stone");
+			if ( check_get_magic_stone == "Y" )
 			{
 				string check_first_event = mInfoController.GetStringData("Map_1_3_Pr_Page_11_Event_1");
 				if ( check_first_event != "Y" )
