@@ -23,9 +23,9 @@ public class csTileMap_1_10_Controller : csEventTileMapBase {
 		
 		if(_inMap_1_7_Pr=="Y"){			
 			
-			string _monster = mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
+			string _dollMonsterStop = mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
 			
-			if(_monster != "Y"){
+			if(_dollMonsterStop != "Y"){
 				
 				Invoke("CreateMonsterDoll", 1);				
 				
