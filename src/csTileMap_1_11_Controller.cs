@@ -4,9 +4,9 @@ public class csTileMap_1_11_Controller : csEventTileMapBase {
 	
 	public override void CustomStart(){
 		
-		string _monster = mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
+		string _dollMonsterStop = mInfoController.GetStringData("Map_1_Doll_Monster_Stop");
 			
-		if(_monster != "Y"){
+		if(_dollMonsterStop != "Y"){
 			
 			mPlayController.mSaveState = true;
 			
