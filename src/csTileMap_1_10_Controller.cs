@@ -90,8 +90,6 @@ public class csTileMap_1_10_Controller : csEventTileMapBase {
 
      	mDollMonsterObj.transform.parent = mPlayController.mMapContainer.transform;
      
-     	csCharacterController _controller = _player.GetComponent<csCharacterController>();	
-     
       	csMonsterNav _monsterNav = mDollMonsterObj.GetComponent<csMonsterNav>();
       	_monsterNav.enabled = true;
       	_monsterNav.mTileController = gameObject.GetComponent<csTileController>();

@@ -120,7 +120,6 @@ public class csTileMap_1_1_Controller : csEventTileMapBase
 			mFireMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 			mFireMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
 
-			csCharacterController charController = playerObj.GetComponent<csCharacterController>();
 			csMonsterNav monsterNav = mFireMonsterObject.GetComponent<csMonsterNav>();
 			monsterNav.enabled = true;
 			monsterNav.mTileController = gameObject.GetComponent<csTileController>();
@@ -161,7 +160,6 @@ public class csTileMap_1_1_Controller : csEventTileMapBase
 		mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		mDollMonsterObj.transform.parent = mPlayController.mMapContainer.transform;
 		
-		csCharacterController charController = playerObj.GetComponent<csCharacterController>();
 		csMonsterNav monsterNav = mDollMonsterObj.GetComponent<csMonsterNav>();
 		monsterNav.enabled = true;
 		monsterNav.mTileController = gameObject.GetComponent<csTileController>();

@@ -198,7 +198,6 @@ public class csTileMap_1_2_Controller : csEventTileMapBase
 			mFireMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 			mFireMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
 
-			csCharacterController charController = playerObj.GetComponent<csCharacterController>();
 			csMonsterNav monsterNav = mFireMonsterObject.GetComponent<csMonsterNav>();
 			monsterNav.enabled = true;
 			monsterNav.mTileController = gameObject.GetComponent<csTileController>();
@@ -239,7 +238,6 @@ public class csTileMap_1_2_Controller : csEventTileMapBase
 		mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		mDollMonsterObj.transform.parent = mPlayController.mMapContainer.transform;
 		
-		csCharacterController charController = playerObj.GetComponent<csCharacterController>();
 		csMonsterNav monsterNav = mDollMonsterObj.GetComponent<csMonsterNav>();
 		monsterNav.enabled = true;
 		monsterNav.mTileController = gameObject.GetComponent<csTileController>();

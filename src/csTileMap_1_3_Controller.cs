@@ -257,13 +257,9 @@ public class csTileMap_1_3_Controller : csEventTileMapBase
 		if ( mFireMonsterObject != null )
 			return;
 
-		GameObject playerObj = mPlayController.mPlayerObject;
-		GameObject startObj = mCharController.mPlayerStartTile;
-
 		mFireMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		mFireMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
 
-		csCharacterController charController = playerObj.GetComponent<csCharacterController>();
 		csMonsterNav monsterNav = mFireMonsterObject.GetComponent<csMonsterNav>();
 		monsterNav.enabled = false;
 
@@ -311,7 +307,6 @@ public class csTileMap_1_3_Controller : csEventTileMapBase
 		mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		mDollMonsterObj.transform.parent = mPlayController.mMapContainer.transform;
 		
-		csCharacterController charController = playerObj.GetComponent<csCharacterController>();
 		csMonsterNav monsterNav = mDollMonsterObj.GetComponent<csMonsterNav>();
 		monsterNav.mTileController = gameObject.GetComponent<csTileController>();
 		monsterNav.mStartPosition = startObj;

@@ -94,7 +94,6 @@ public class csTileMap_1_5_Controller : csEventTileMapBase
 			GameObject playerStartTile = this.mCharController.mPlayerStartTile;
 			this.mFireMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 			this.mFireMonsterObject.transform.parent = this.mPlayController.mMapContainer.transform;
-			csCharacterController component = playerObject.GetComponent<csCharacterController>();
 			csMonsterNav monsterNav = this.mFireMonsterObject.GetComponent<csMonsterNav>();
 			monsterNav.mTileController = base.gameObject.GetComponent<csTileController>();
 			monsterNav.mStartPosition = playerStartTile;
@@ -122,7 +121,6 @@ public class csTileMap_1_5_Controller : csEventTileMapBase
 		GameObject playerStartTile = this.mCharController.mPlayerStartTile;
 		this.mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		this.mDollMonsterObj.transform.parent = this.mPlayController.mMapContainer.transform;
-		csCharacterController component = playerObject.GetComponent<csCharacterController>();
 		csMonsterNav monsterNav = this.mDollMonsterObj.GetComponent<csMonsterNav>();
 		monsterNav.mTileController = base.gameObject.GetComponent<csTileController>();
 		monsterNav.mStartPosition = playerStartTile;

@@ -180,7 +180,6 @@ public class csTileMap_1_7_Controller : csEventTileMapBase
 		GameObject aStartPosObj = mCharController.mPlayerStartTile;
 		mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		mDollMonsterObj.transform.parent = mPlayController.mMapContainer.transform;
-		csCharacterController aCharController = aPlayerObj.GetComponent<csCharacterController>();
 		csMonsterNav aMonsterNav = mDollMonsterObj.GetComponent<csMonsterNav>();
 		aMonsterNav.mTileController = gameObject.GetComponent<csTileController>();				
 		aMonsterNav.mStartPosition = aStartPosObj;
@@ -206,7 +205,6 @@ public class csTileMap_1_7_Controller : csEventTileMapBase
 		GameObject aPlayerObj = mPlayController.mPlayerObject;
 		mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		mDollMonsterObj.transform.parent = mPlayController.mMapContainer.transform;
-		csCharacterController aCharController = aPlayerObj.GetComponent<csCharacterController>();
 		csMonsterNav aMonsterNav = mDollMonsterObj.GetComponent<csMonsterNav>();
 		aMonsterNav.mTileController = gameObject.GetComponent<csTileController>();				
 		aMonsterNav.mStartPosition = mDollStartPos;

@@ -62,7 +62,6 @@ public class csTileMap_1_8_Controller : csEventTileMapBase
 		GameObject aStartPosObj = mCharController.mPlayerStartTile;
 		mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		mDollMonsterObj.transform.parent = mPlayController.mMapContainer.transform;
-		csCharacterController aCharController = aPlayerObj.GetComponent<csCharacterController>();
 		csMonsterNav aMonsterNav = mDollMonsterObj.GetComponent<csMonsterNav>();
 		aMonsterNav.mTileController = gameObject.GetComponent<csTileController>();				
 		aMonsterNav.mStartPosition = aStartPosObj;

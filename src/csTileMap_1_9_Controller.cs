@@ -131,7 +131,6 @@ public class csTileMap_1_9_Controller : csEventTileMapBase
 		GameObject aStartPosObj = mCharController.mPlayerStartTile;
 		mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		mDollMonsterObj.transform.parent = mPlayController.mMapContainer.transform;
-		csCharacterController aCharController = aPlayerObj.GetComponent<csCharacterController>();
 		csMonsterNav aMonsterNav = mDollMonsterObj.GetComponent<csMonsterNav>();
 		aMonsterNav.mTileController = gameObject.GetComponent<csTileController>();				
 		aMonsterNav.mStartPosition = aStartPosObj;

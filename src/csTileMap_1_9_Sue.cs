@@ -189,8 +189,6 @@ public class csTileMap_1_9_Sue : csEventTileMapBase
 	{
 		csPlayGameController playObject = mPlayObject.GetComponent<csPlayGameController>();
 		
-		GameObject playerObject = playObject.mPlayerObject;
-		
 		mSueObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSueBase");
 		
 		mSueObj.transform.parent = playObject.mMapContainer.transform;
@@ -218,8 +216,6 @@ public class csTileMap_1_9_Sue : csEventTileMapBase
 	void CreateRealSue()
 	{
 		csPlayGameController playObject = mPlayObject.GetComponent<csPlayGameController>();
-		
-		GameObject playerObject = playObject.mPlayerObject;
 		
 		mRealSueObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSueBase");
 		

@@ -34,7 +34,6 @@ public class csTileMap_2_1_Controller :  csEventTileMapBase
 			string aData = mInfoController.GetStringData("Use_item_2_1_magic_marble");
 			string aUseArtKnife = mInfoController.GetStringData("Use_item_2_4_art_knife");
 			string aDownDollAnim2 = mInfoController.GetStringData("Map_2_2_Donw_Doll_Anim_2");
-			string aGetCatcherBoxKey = mInfoController.GetStringData("Get_item_2_1_catcher_room_box_key");
 			string aUse3FloorKey = mInfoController.GetStringData("Use_item_2_6_3floor_key");
 			string aDemianStart = mInfoController.GetStringData("Demian_Map_2_1_Start");
 			mTile_3_4_Event.mEventState = "DOOR";
@@ -246,7 +245,6 @@ public class csTileMap_2_1_Controller :  csEventTileMapBase
 			GameObject aStartPosObj = mCharController.mPlayerStartTile;
 			mRatMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianRatDollBase");
 			mRatMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
-			csCharacterController aCharController = aPlayerObj.GetComponent<csCharacterController>();
 			csMonsterNav aTestInstance = mRatMonsterObject.GetComponent<csMonsterNav>();
 			aTestInstance.mTileController = gameObject.GetComponent<csTileController>();				
 			aTestInstance.mStartPosition = aStartPosObj;
@@ -271,7 +269,6 @@ public class csTileMap_2_1_Controller :  csEventTileMapBase
 		GameObject aStartPosObj = mCharController.mPlayerStartTile;
 		mDadObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianDadBase");
 		mDadObj.transform.parent = mPlayController.mMapContainer.transform;
-		csCharacterController aCharController = aPlayerObj.GetComponent<csCharacterController>();
 		csMonsterNav aTestInstance = mDadObj.GetComponent<csMonsterNav>();
 		aTestInstance.enabled = true;
 		aTestInstance.mTileController = gameObject.GetComponent<csTileController>();				

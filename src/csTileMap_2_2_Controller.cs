@@ -236,7 +236,6 @@ public class csTileMap_2_2_Controller : csEventTileMapBase {
 		mRatMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianRatDollBase");
 		mRatMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
 		
-		csCharacterController vCharController = vPlayerObject.GetComponent<csCharacterController>();
 		csMonsterNav vMonsterController = mRatMonsterObject.GetComponent<csMonsterNav>();
 		vMonsterController.mTileController = gameObject.GetComponent<csTileController>();
 		vMonsterController.mStartPosition = mMonsterStartTile;
@@ -277,7 +276,6 @@ public class csTileMap_2_2_Controller : csEventTileMapBase {
 			mRatMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianRatDollBase");
 			mRatMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
 			
-			csCharacterController vCharController = vPlayerObject.GetComponent<csCharacterController>();
 			csMonsterNav vMonsterController = mRatMonsterObject.GetComponent<csMonsterNav>();
 			vMonsterController.mTileController = gameObject.GetComponent<csTileController>();
 			vMonsterController.mStartPosition = vStartPostion;
@@ -312,7 +310,6 @@ public class csTileMap_2_2_Controller : csEventTileMapBase {
 		mDadObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianDadBase");
 		mDadObj.transform.parent = mPlayController.mMapContainer.transform;
 		
-		csCharacterController vCharController = vPlayerObject.GetComponent<csCharacterController>();
 		csMonsterNav vMonsterController = mDadObj.GetComponent<csMonsterNav>();
         vMonsterController.enabled = true;
 		vMonsterController.mTileController = gameObject.GetComponent<csTileController>();

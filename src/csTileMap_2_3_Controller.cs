@@ -132,7 +132,6 @@ public class csTileMap_2_3_Controller : csEventTileMapBase {
 		mRatMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianRatDollBase");
 		mRatMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
 		
-		csCharacterController vCharController = vPlayerObject.GetComponent<csCharacterController>();
 		csMonsterNav vMonsterController = mRatMonsterObject.GetComponent<csMonsterNav>();
 		vMonsterController.mTileController = gameObject.GetComponent<csTileController>();
 		vMonsterController.mStartPosition = mMonsterStartTile;
@@ -171,7 +170,6 @@ public class csTileMap_2_3_Controller : csEventTileMapBase {
 			mRatMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianRatDollBase");
 			mRatMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
 			
-			csCharacterController vCharController = vPlayerObject.GetComponent<csCharacterController>();
 			csMonsterNav vMonsterController = mRatMonsterObject.GetComponent<csMonsterNav>();
 			vMonsterController.mTileController = gameObject.GetComponent<csTileController>();
 			vMonsterController.mStartPosition = vStartPostion;

@@ -63,7 +63,6 @@ public class csTileMap_2_4_Controller : csEventTileMapBase {
 			mRatMonsterObject = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianRatDollBase");
 			mRatMonsterObject.transform.parent = mPlayController.mMapContainer.transform;
 			
-			csCharacterController vPlayController = vPlayerObject.GetComponent<csCharacterController>();
 			csMonsterNav vMonsterController = mRatMonsterObject.GetComponent<csMonsterNav>();
 			vMonsterController.mTileController = gameObject.GetComponent<csTileController>();
 			vMonsterController.mStartPosition = vStartPostion;

@@ -164,12 +164,9 @@ public class csTileMap_2_7_Controller : csEventTileMapBase {
 
 		//캐릭터 정보 불러오기
 		csPlayGameController _pg_ctrl = mPlayObject.GetComponent<csPlayGameController>();
-		GameObject _char = _pg_ctrl.mPlayerObject;
 
 		mDadObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString( "DemianDadBase" );	//게임오브젝트로 할당 후
 		mDadObj.transform.parent = _pg_ctrl.mMapContainer.transform;	//생성 후 일단 맵컨테이너의 자식으로 지정
-
-		csCharacterController _char_ctrl = _char.GetComponent<csCharacterController>();
 
 		csCharacterNav _nav = mDadObj.GetComponent<csCharacterNav>();
 		_nav.enabled = true;
@@ -205,8 +202,6 @@ public class csTileMap_2_7_Controller : csEventTileMapBase {
 
 		mDadObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString( "DemianDadBase" );	//게임오브젝트로 할당 후
 		mDadObj.transform.parent = mPlayController.mMapContainer.transform;	//생성 후 일단 맵컨테이너의 자식으로 지정
-
-		csCharacterController _char_ctrl = _char.GetComponent<csCharacterController>();
 
 		csMonsterNav _nav = mDadObj.GetComponent<csMonsterNav>();
 		_nav.enabled = true;

@@ -84,8 +84,6 @@ public class csTileMap_3_9_Demian : csEventTileMapBase
 	{
 		csPlayGameController playObject = mPlayObject.GetComponent<csPlayGameController>();
 		
-		GameObject playerObject = playObject.mPlayerObject;
-		
 		mDadObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianDadBase");
 		
 		mDadObj.transform.parent = playObject.mMapContainer.transform;

@@ -153,7 +153,6 @@ public class csTileMap_4_7_Controller : csEventTileMapBase
 	void CreateSue()
 	{		
 		csPlayGameController ctrl = mPlayObject.GetComponent<csPlayGameController> ();		
-		GameObject playerObject = ctrl.mPlayerObject;
 		mSueObj = csGameObjectManager.GetInstance ().GetGameObjectFromPrefabString ("DemianSueBase");
 		mSueObj.transform.parent = ctrl.mMapContainer.transform;
 		

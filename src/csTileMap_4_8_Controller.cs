@@ -200,7 +200,6 @@ public class csTileMap_4_8_Controller : csEventTileMapBase
 	void CreateSue()
 	{		
 		csPlayGameController ctrl = mPlayObject.GetComponent<csPlayGameController> ();		
-		GameObject playerObject = ctrl.mPlayerObject;
 		mSueObj = csGameObjectManager.GetInstance ().GetGameObjectFromPrefabString ("DemianSueBase");
 		mSueObj.transform.parent = ctrl.mMapContainer.transform;
 		
@@ -228,7 +227,6 @@ public class csTileMap_4_8_Controller : csEventTileMapBase
 	void CreateAi()
 	{		
 		csPlayGameController ctrl = mPlayObject.GetComponent<csPlayGameController> ();		
-		GameObject playerObject = ctrl.mPlayerObject;
 		mAiObj = csGameObjectManager.GetInstance ().GetGameObjectFromPrefabString ("DemianAiBase");
 		mAiObj.transform.parent = ctrl.mMapContainer.transform;
 		
