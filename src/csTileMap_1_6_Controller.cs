@@ -186,21 +186,19 @@ public class csTileMap_1_6_Controller : csEventTileMapBase
 			return;
 		}
 		this.mDollObj.SetActive(false);
-		GameObject playerObject = this.mPlayController.mPlayerObject;
 		this.mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		this.mDollMonsterObj.transform.parent = this.mPlayController.mMapContainer.transform;
-		csCharacterController component = playerObject.GetComponent<csCharacterController>();
-		csMonsterNav component2 = this.mDollMonsterObj.GetComponent<csMonsterNav>();
-		component2.enabled = false;
-		csMonsterDirection component3 = this.mDollMonsterObj.GetComponent<csMonsterDirection>();
-		component3.enabled = false;
-		csCharacterNav component4 = this.mDollMonsterObj.GetComponent<csCharacterNav>();
-		component4.enabled = true;
-		component4.mTileController = base.gameObject.GetComponent<csTileController>();
-		component4.mStartPosition = this.mDollStartPos;
+		csMonsterNav monsterNav = this.mDollMonsterObj.GetComponent<csMonsterNav>();
+		monsterNav.enabled = false;
+		csMonsterDirection monsterDirection = this.mDollMonsterObj.GetComponent<csMonsterDirection>();
+		monsterDirection.enabled = false;
+		csCharacterNav characterNav = this.mDollMonsterObj.GetComponent<csCharacterNav>();
+		characterNav.enabled = true;
+		characterNav.mTileController = base.gameObject.GetComponent<csTileController>();
+		characterNav.mStartPosition = this.mDollStartPos;
 		this.mDollMonsterObj.transform.position = this.mDollStartPos.transform.position;
-		component4.mPlayerController = this.mDollMonsterObj.GetComponentInChildren<csCharacterController>();
-		component4.SetCharAnimState("LEFT_idle");
+		characterNav.mPlayerController = this.mDollMonsterObj.GetComponentInChildren<csCharacterController>();
+		characterNav.SetCharAnimState("LEFT_idle");
 		this.Listener("Map_1_6_Doll_Anim", null);
 		this.mPlayController.SettingEnableKeyPad(false);
 	}
@@ -219,16 +217,15 @@ public class csTileMap_1_6_Controller : csEventTileMapBase
 		GameObject playerStartTile = this.mCharController.mPlayerStartTile;
 		this.mDollMonsterObj = csGameObjectManager.GetInstance().GetGameObjectFromPrefabString("DemianSmallDollBase");
 		this.mDollMonsterObj.transform.parent = this.mPlayController.mMapContainer.transform;
-		csCharacterController component = playerObject.GetComponent<csCharacterController>();
-		csMonsterNav component2 = this.mDollMonsterObj.GetComponent<csMonsterNav>();
-		component2.mTileController = base.gameObject.GetComponent<csTileController>();
-		component2.enabled = true;
-		component2.mStartPosition = playerStartTile;
-		this.mDollMonsterObj.transform.position = component2.mStartPosition.transform.position;
-		csMonsterDirection component3 = this.mDollMonsterObj.GetComponent<csMonsterDirection>();
-		component3.mPlayerObject = playerObject;
-		component3.mSpecailDie = true;
-		component3.mListener = this;
+		csMonsterNav monsterNav = this.mDollMonsterObj.GetComponent<csMonsterNav>();
+		monsterNav.mTileController = base.gameObject.GetComponent<csTileController>();
+		monsterNav.enabled = true;
+		monsterNav.mStartPosition = playerStartTile;
+		this.mDollMonsterObj.transform.position = monsterNav.mStartPosition.transform.position;
+		csMonsterDirection monsterDirection = this.mDollMonsterObj.GetComponent<csMonsterDirection>();
+		monsterDirection.mPlayerObject = playerObject;
+		monsterDirection.mSpecailDie = true;
+		monsterDirection.mListener = this;
 		csBGMManager.PlayBGM("BGM_monster");
 		this.mPlayController.mSaveState = false;
 	}
