@@ -57,16 +57,16 @@ public class csTileMap_4_7_Controller : csEventTileMapBase
 		}
 		else if (_tag == "Priscilla_Ending_2_5")
 		{
-			List<ConversationData> list2 = new List<ConversationData> ();
-			list2.Add (ConversationData.CreateData (LO.SysString("sys_event_c1"), "ui_gameplay_priscilla1_basic"));
-			list2.Add (ConversationData.CreateData (LO.String("text_7_10_3"), "ui_gameplay_priscilla1_basic"));
-			list2.Add (ConversationData.CreateData (LO.String("text_7_10_4"), "ui_gameplay_sue1_smile"));
-			list2.Add (ConversationData.CreateData (LO.SysString("sys_event_c1"), "ui_gameplay_priscilla1_spooky"));
-			list2.Add (ConversationData.CreateData (LO.String("text_7_10_5"), "ui_gameplay_sue1_sneaky"));
-			list2.Add (ConversationData.CreateData (LO.String("text_7_10_6"), "ui_gameplay_priscilla1_basic"));
-			list2.Add (ConversationData.CreateData (LO.String("text_7_10_7"), "ui_gameplay_sue1_sneaky"));
-			list2.Add (ConversationData.CreateData (LO.String("text_7_10_8"), "ui_gameplay_priscilla1_spooky"));
-			mPlayController.ShowCharacterUserMessagePopup (list2, this, "Priscilla_Ending_2_6");
+			List<ConversationData> list = new List<ConversationData> ();
+			list.Add (ConversationData.CreateData (LO.SysString("sys_event_c1"), "ui_gameplay_priscilla1_basic"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_3"), "ui_gameplay_priscilla1_basic"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_4"), "ui_gameplay_sue1_smile"));
+			list.Add (ConversationData.CreateData (LO.SysString("sys_event_c1"), "ui_gameplay_priscilla1_spooky"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_5"), "ui_gameplay_sue1_sneaky"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_6"), "ui_gameplay_priscilla1_basic"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_7"), "ui_gameplay_sue1_sneaky"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_8"), "ui_gameplay_priscilla1_spooky"));
+			mPlayController.ShowCharacterUserMessagePopup (list, this, "Priscilla_Ending_2_6");
 		}
 		else if (_tag == "Priscilla_Ending_2_6")
 		{
@@ -85,7 +85,7 @@ public class csTileMap_4_7_Controller : csEventTileMapBase
 		{
 			csBGMManager.PlayEffect ("sound_2_79_crash_glass");
 			mWindowObj.SetActive (false);
-			List<StoryData> list3 = new List<StoryData> ();
+			List<StoryData> list = new List<StoryData> ();
 			StoryData storyData = new StoryData ();
 			storyData.mImageFileName = "ui_ending_im10";
 			storyData.mAtlasFileName = "Atlas_UI_Image_2";			
@@ -93,8 +93,8 @@ public class csTileMap_4_7_Controller : csEventTileMapBase
 			storyData.mMessageContainer.Add(csUIStringConverter.StringKeyMessage("StringKeyMessage36") + ": " + LO.String("text_7_10_11"));
 			storyData.mMessageContainer.Add(csUIStringConverter.StringKeyMessage("StringKeyMessage35") + ": " + LO.String("text_7_10_12"));
 			storyData.mMessageContainer.Add(csUIStringConverter.StringKeyMessage("StringKeyMessage36") + ": " + LO.String("text_7_10_13"));
-			list3.Add (storyData);
-			mPlayController.ShowStoryPopup (list3, this, "Priscilla_Ending_2_10");
+			list.Add (storyData);
+			mPlayController.ShowStoryPopup (list, this, "Priscilla_Ending_2_10");
 			csPlayerSecure.GetInstance ().SetString ("Album_Image_17", "Y");
 		}
 		else if (_tag == "Priscilla_Ending_2_10")
@@ -103,22 +103,22 @@ public class csTileMap_4_7_Controller : csEventTileMapBase
 		}
 		else if(_tag == "Priscilla_Ending_2_11")
 		{
-			List<ConversationData> list4 = new List<ConversationData> ();
-			list4.Add (ConversationData.CreateData (LO.String("text_7_10_14"), "ui_gameplay_priscilla1_sad"));
-			list4.Add (ConversationData.CreateData (LO.String("text_7_10_15"), "ui_gameplay_sue1_sneaky"));
-			list4.Add (ConversationData.CreateData (LO.String("text_7_10_16"), "ui_gameplay_priscilla1_spooky"));
-			list4.Add (ConversationData.CreateData (LO.String("text_7_10_17"), "ui_gameplay_sue1_smile"));
-			list4.Add (ConversationData.CreateData (LO.String("text_7_10_18"), "ui_gameplay_priscilla1_spooky"));
-			list4.Add (ConversationData.CreateData (LO.String("text_7_10_19"), "ui_gameplay_sue1_sneaky"));
-			list4.Add (ConversationData.CreateData (LO.SysString("sys_event_c1"), "ui_gameplay_priscilla1_spooky"));
-			list4.Add (ConversationData.CreateData (LO.String("text_7_10_20"), "ui_gameplay_priscilla1_basic"));
-			list4.Add (ConversationData.CreateData (LO.String("text_7_10_21"), "ui_gameplay_priscilla1_sad"));
-			list4.Add (ConversationData.CreateData (LO.String("text_7_10_22"), "ui_gameplay_sue1_sneaky"));
-			list4.Add (ConversationData.CreateData (LO.String("text_7_10_23"), "ui_gameplay_priscilla1_smile"));
-			list4.Add (ConversationData.CreateData (LO.SysString("sys_event_c1"), "ui_gameplay_sue1_sneaky"));
-			list4.Add (ConversationData.CreateData (LO.String("text_7_9_33"), "ui_gameplay_priscilla1_spooky"));
-			list4.Add (ConversationData.CreateData (LO.String("text_7_10_24"), "ui_gameplay_sue1_sneaky"));
-			mPlayController.ShowCharacterUserMessagePopup (list4, this, "Priscilla_Ending_2_12");
+			List<ConversationData> list = new List<ConversationData> ();
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_14"), "ui_gameplay_priscilla1_sad"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_15"), "ui_gameplay_sue1_sneaky"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_16"), "ui_gameplay_priscilla1_spooky"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_17"), "ui_gameplay_sue1_smile"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_18"), "ui_gameplay_priscilla1_spooky"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_19"), "ui_gameplay_sue1_sneaky"));
+			list.Add (ConversationData.CreateData (LO.SysString("sys_event_c1"), "ui_gameplay_priscilla1_spooky"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_20"), "ui_gameplay_priscilla1_basic"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_21"), "ui_gameplay_priscilla1_sad"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_22"), "ui_gameplay_sue1_sneaky"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_23"), "ui_gameplay_priscilla1_smile"));
+			list.Add (ConversationData.CreateData (LO.SysString("sys_event_c1"), "ui_gameplay_sue1_sneaky"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_9_33"), "ui_gameplay_priscilla1_spooky"));
+			list.Add (ConversationData.CreateData (LO.String("text_7_10_24"), "ui_gameplay_sue1_sneaky"));
+			mPlayController.ShowCharacterUserMessagePopup (list, this, "Priscilla_Ending_2_12");
 		}
 		else if (_tag == "Priscilla_Ending_2_12")
 		{
